@@ -1,0 +1,293 @@
+using System;
+using System.ComponentModel;
+
+namespace Norsarex.WebPropertyGrid.Mvc
+{
+	/// <summary>
+	/// grid description of a single object property
+	/// </summary>
+	internal class PropertyDescriptor : PropertyAttributesEventArgs
+	{
+		#region private fields
+		private System.ComponentModel.PropertyDescriptor base_descriptor;
+		private object default_value;
+
+		private bool is_orphan;
+
+		private bool is_current;
+		private bool is_frozen;
+
+		private string choice;
+		private string value;
+
+		private bool has_property_object;
+		private bool property_object_is_fixed;
+		private bool is_changed;
+
+		private PropertyDescriptorList sub_descriptors;
+		#endregion private fields
+
+		/// <summary>
+		/// Is this property desciptor for the helpid property
+		/// </summary>
+		internal bool IsHelpIdProperty
+		{
+			get
+			{
+				// These compare the raw member name of the wrapped descriptor, not the packaged
+				// name stored in the base class.
+				return this.base_descriptor.Name == "OxED8";
+			}
+		}
+		/// <summary>
+		/// Is this property desciptor for the catalog property
+		/// </summary>
+		internal bool IsCatalogProperty
+		{
+			get
+			{
+				return this.base_descriptor.Name == "OxB52";
+			}
+		}
+		/// <summary>
+		/// Accessor to basic descriptor object
+		/// </summary>
+		internal System.ComponentModel.PropertyDescriptor base_descriptor_accessor
+		{
+			get
+			{
+				return this.base_descriptor;
+			}
+		}
+		/// <summary>
+		/// Accessor to basic preset value for this property
+		/// </summary>
+		internal object preset_value
+		{
+			get
+			{
+				return this.default_value;
+			}
+			set
+			{
+				this.default_value = value;
+			}
+		}
+		/// <summary>
+		/// Accessor to the flag that shows if this property is the current one
+		/// </summary>
+		internal bool IsCurrent
+		{
+			get
+			{
+				return this.is_current;
+			}
+			set
+			{
+				this.is_current = value;
+			}
+		}
+		/// <summary>
+		/// Accessor to the flag that shows if this property is frozen
+		/// </summary>
+		internal bool IsFrozen
+		{
+			get
+			{
+				return this.is_frozen;
+			}
+			set
+			{
+				this.is_frozen = value;
+			}
+		}
+		internal string Choice
+		{
+			get
+			{
+				return this.choice;
+			}
+			set
+			{
+				this.choice = value;
+			}
+		}
+		internal string Value
+		{
+			get
+			{
+				return this.value;
+			}
+			set
+			{
+				this.value = value;
+			}
+		}
+		/// <summary>
+		/// Accessor to the flag that shows if this property has orphan status
+		/// </summary>
+		internal bool is_orphan_accessor
+		{
+			get
+			{
+				return this.is_orphan;
+			}
+			set
+			{
+				this.is_orphan = value;
+			}
+		}
+		internal bool has_property_object_accessor
+		{
+			get
+			{
+				return this.has_property_object;
+			}
+			set
+			{
+				this.has_property_object = value;
+			}
+		}
+		internal bool property_object_is_fixed_accessor
+		{
+			get
+			{
+				return this.property_object_is_fixed;
+			}
+			set
+			{
+				this.property_object_is_fixed = value;
+			}
+		}
+		internal bool IsChanged
+		{
+			get
+			{
+				return this.is_changed;
+			}
+			set
+			{
+				this.is_changed = value;
+			}
+		}
+		/// <summary>
+		/// Accessor to the subset of property descriptors of the current property
+		/// </summary>
+		internal PropertyDescriptorList sub_descriptors_accessor
+		{
+			get
+			{
+				return this.sub_descriptors;
+			}
+			set
+			{
+				this.sub_descriptors = value;
+			}
+		}
+		#region constructors
+		/// <summary>
+		/// The name must already be packaged by the caller, while the display name is packaged
+		/// here. Passing a packaged display name would package it twice.
+		/// </summary>
+		internal PropertyDescriptor(System.ComponentModel.PropertyDescriptor basic_prop_desc,
+				   Type at,
+				   string namestring,
+				   string dispname)
+		{
+			this.type = at;
+
+			// namestring has to be already packaged, by the caller
+			this.name = namestring;
+
+			// display name is packaged always 
+			this.DisplayName = BasicUtilities.PackageString(dispname);
+
+			//browsable, readonly copy
+			this.IsBrowsable = basic_prop_desc.IsBrowsable;
+			// These are copied once at construction, so later changes made through
+			// PropertyAttributesEventArgs do not reach the wrapped descriptor.
+			this.IsReadOnly = basic_prop_desc.IsReadOnly;
+			this.DesignTimeOnly = basic_prop_desc.DesignTimeOnly;
+
+			//picker style 
+			this.PickerStyle = WorkPickerStyle(basic_prop_desc);
+
+			// description of the property
+			this.Description = basic_prop_desc.Description;
+
+			//link to the helpfile
+			this.HelpLink = WorkHelpLink(basic_prop_desc);
+
+			//save all the internal meaning fields
+			this.base_descriptor = basic_prop_desc;
+			// Null both when there is no DefaultValueAttribute and when the attribute's value is
+			// null. Callers cannot tell the two cases apart.
+			this.default_value = WorkDefaultValue(basic_prop_desc);
+			this.is_orphan = false;
+
+			this.is_current = false;
+			this.is_frozen = false;
+
+			this.choice = null;
+			// Value starts empty, not null, while Choice starts null. Code that tests for "no
+			// value" must treat the two differently.
+			this.value = "";
+			this.has_property_object = false;
+			this.property_object_is_fixed = false;
+			this.is_changed = false;
+			// Stays null until a caller builds child descriptors. Code that reads it must check
+			// for null.
+			this.sub_descriptors = null;
+		}
+
+		private PickerStyle WorkPickerStyle(System.ComponentModel.PropertyDescriptor basic_prop_desc)
+		{
+			PickerStyle custom_picker_style = PickerStyle.None;
+
+			// Looks only at attributes on the property itself. Without the attribute, the style is
+			// PickerStyle.None.
+			CustomPickerAttribute custom_picker_attribute
+			   = basic_prop_desc.Attributes[typeof(CustomPickerAttribute)] as CustomPickerAttribute;
+
+			if (custom_picker_attribute != null)
+			{
+				custom_picker_style = custom_picker_attribute.PickerStyle;
+			}
+
+			return custom_picker_style;
+		}
+
+		private string WorkHelpLink(System.ComponentModel.PropertyDescriptor basic_prop_desc)
+		{
+			string help_url = null;
+
+			HelpLinkAttribute help_url_attribute
+				= basic_prop_desc.Attributes[typeof(HelpLinkAttribute)] as HelpLinkAttribute;
+
+			if (help_url_attribute != null)
+			{
+				help_url = help_url_attribute.HelpLink;
+			}
+
+			return help_url;
+		}
+
+		private object WorkDefaultValue(System.ComponentModel.PropertyDescriptor basic_prop_desc)
+		{
+			object default_value = null;
+
+			// default value
+			System.ComponentModel.DefaultValueAttribute default_value_attribute
+				= basic_prop_desc.Attributes[typeof(System.ComponentModel.DefaultValueAttribute)]
+					as System.ComponentModel.DefaultValueAttribute;
+
+			if (default_value_attribute != null)
+			{
+				default_value = default_value_attribute.Value;
+			}
+
+			return default_value;
+		}
+		#endregion
+	}
+}

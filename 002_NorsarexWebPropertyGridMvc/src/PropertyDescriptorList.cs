@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+
+namespace Norsarex.WebPropertyGrid.Mvc
+{
+	/// <summary>
+	/// ordered list of property descriptors with lookup by property name
+	/// </summary>
+	internal class PropertyDescriptorList : IEnumerable<PropertyDescriptor>
+	{
+		// sorted, stored list of property descriptors
+		private List<PropertyDescriptor> store;
+
+		// fast, random-access list of key + property descriptors
+		private Dictionary<string, PropertyDescriptor> lookup;
+
+		internal PropertyDescriptorList()
+		{
+			this.store = new List<PropertyDescriptor>();
+			this.lookup = new Dictionary<string, PropertyDescriptor>();
+		}
+
+		/// <summary> readonly access to the total amount of property descriptors </summary>
+		internal int Count
+		{
+			get
+			{
+				return this.store.Count;
+			}
+		}
+
+		/// <summary>
+		/// Both inserts add to the lookup with Dictionary.Add, so a duplicate PropertyName throws.
+		/// The throw happens after the store has already changed, which leaves the two collections
+		/// out of step.
+		/// </summary>
+		internal void InsertFront(PropertyDescriptor pd)
+		{
+			store.Insert(0, pd);
+			lookup.Add(pd.PropertyName, pd);
+		}
+
+		internal void InsertBack(PropertyDescriptor pd)
+		{
+			store.Add(pd);
+			lookup.Add(pd.PropertyName, pd);
+		}
+
+		/// <summary>
+		/// Every name in other must be new here. A clash throws partway through, after the whole
+		/// range has been added to the store.
+		/// </summary>
+		internal void Append(PropertyDescriptorList other)
+		{
+			this.store.AddRange(other);
+			foreach (PropertyDescriptor pd in other)
+			{
+				this.lookup.Add(pd.PropertyName, pd);
+			}
+		}
+
+		/// <summary>
+		/// sorts the descriptors by display name
+		/// </summary>
+		internal void Sort()
+		{
+			// List.Sort is not stable, so descriptors with equal display names may change relative
+			// order. The lookup is unaffected.
+			this.store.Sort(Compare);
+		}
+
+		internal static int Compare(PropertyDescriptor left, PropertyDescriptor right)
+		{
+			// This comparison is culture-sensitive, so the sort order can differ between server
+			// cultures.
+			return string.Compare(left.DisplayName, right.DisplayName);
+		}
+
+		#region IEnumerable<PropertyDescriptor> Members
+
+		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+		{
+			return this.GetEnumerator();
+		}
+
+		public IEnumerator<PropertyDescriptor> GetEnumerator()
+		{
+			return this.store.GetEnumerator();
+		}
+
+		#endregion
+
+		/// <summary>
+		/// Returns null rather than throwing when the name is unknown. A null name makes
+		/// TryGetValue throw.
+		/// </summary>
+		internal PropertyDescriptor FindByName(string name)
+		{
+			PropertyDescriptor pd;
+			bool found = this.lookup.TryGetValue(name, out pd);
+			if (!found)
+				pd = null;
+			return pd;
+		}
+	}
+}
