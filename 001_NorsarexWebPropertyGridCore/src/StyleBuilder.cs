@@ -21,7 +21,7 @@ namespace Norsarex.WebPropertyGrid.Core
 
       internal StyleBuilder()
 		{
-			this.Reset();
+			this.Clear();
 		} //StyleBuilder
 
       /// <summary>
@@ -76,7 +76,7 @@ namespace Norsarex.WebPropertyGrid.Core
 			return result;
 		} //ToStyleAttribute
 
-		internal void Reset()
+		internal void Clear()
 		{
 			this._style = new StringBuilder();
 		} //Reset

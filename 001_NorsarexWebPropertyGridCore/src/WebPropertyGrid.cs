@@ -11,7 +11,7 @@ namespace Norsarex.WebPropertyGrid.Core
 	/// <summary>
 	/// A replacement for the PropertyGrid control that renders as HTML.
 	/// </summary>
-	internal class WebPropertyGrid : WebControlBase
+	internal class WebPropertyGrid : MvcControl
 	{
 		IFormCollection FormCollection;
 		ProductInfo productInfo;
@@ -815,7 +815,7 @@ namespace Norsarex.WebPropertyGrid.Core
 		void RenderStyle(HtmlWriter writer, StyleBuilder style)
 		{
 			if (RenderMode == RenderMode.Complete) {
-				string attribute = style.Render();
+				string attribute = style.ToStyleAttribute();
 				writer.Write(attribute);
 			} else if (RenderMode == RenderMode.IncludeScript) {
 				string styleText = style.ToStyleString();
@@ -1083,11 +1083,11 @@ namespace Norsarex.WebPropertyGrid.Core
 		string GetValueText(PropertyEntry entry)
 		{
 			string result = "";
-			if (entry.ValueObject != null) {
-				if (entry.ValueObject is Color) {
-					result = ColorTranslator.ToHtml((Color)entry.ValueObject);
+			if (entry.DefaultValue != null) {
+				if (entry.DefaultValue is Color) {
+					result = ColorTranslator.ToHtml((Color)entry.DefaultValue);
 				} else {
-					result = entry.ValueObject.ToString();
+					result = entry.DefaultValue.ToString();
 				}
 			}
 			return (result);
@@ -1121,7 +1121,7 @@ namespace Norsarex.WebPropertyGrid.Core
 						flag = entry.HasError;
 						break;
 					case CompressedType.Updates:
-						flag = entry.IsUpdated;
+						flag = entry.HasChanged;
 						break;
 				}
 				if (flag == current) {
@@ -1234,7 +1234,7 @@ namespace Norsarex.WebPropertyGrid.Core
 						writer.Write("\"");
 					} else {
 						string description;
-						if (entry.IsNotice) {
+						if (entry.IsBrowserProperty) {
 							string notice;
 							if (LicenseState.Mode == 0) {
 								notice = LicenseState.Decode("Uijt!tpguxbsf!jt!gps!uif!qvsqptf!pg!fwbmvbujpo!pomz-!boe!dboopu!cf!vtfe!jo!qspevdujpo!fowjsponfout/");
@@ -1327,7 +1327,7 @@ namespace Norsarex.WebPropertyGrid.Core
 				}
 				writer.Write("\"");
 				if (RenderMode == RenderMode.Complete) {
-					if (entry.IsUpdated) {
+					if (entry.HasChanged) {
 						writer.Write(" data-iwpgaw=\"true\"");
 					} else if (entry.HasError) {
 						if (!ShowErrorImages) {
@@ -1902,7 +1902,7 @@ namespace Norsarex.WebPropertyGrid.Core
 				entry.Children = new PropertyEntryCollection();
 				entry.Children.Add(notice);
 			}
-			entries.Prepend(entry);
+			entries.Insert(entry);
 		}
 		/// <summary>
 		/// In categorized mode, categories with no surviving properties are dropped. All categories
@@ -2112,7 +2112,7 @@ namespace Norsarex.WebPropertyGrid.Core
 					} else if (result is UpdateResult) {
 						UpdateResult update = (UpdateResult)result;
 						entry.Value = update.Value;
-						entry.IsUpdated = true;
+						entry.HasChanged = true;
 					}
 				}
 			}

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace Norsarex.WebPropertyGrid.Core;
-internal static class GridHelper
+internal static class ValueHelper
 {
 	private static Dictionary<string, string> SystemColorMap;
 
@@ -13,7 +13,7 @@ internal static class GridHelper
 
 	internal const string EditorDescriptionToken = "{edesc}";
 
-	static GridHelper()
+	static ValueHelper()
 	{
 		SystemColorMap = new Dictionary<string, string>();
 		SystemColorMap["ActiveBorder"] = "#d4d0c8";
@@ -70,7 +70,7 @@ internal static class GridHelper
 		return result;
 	}
 
-	internal static string ResolveColor(string color)
+	internal static string ToCssColor(string color)
 	{
 		string resolved = null;
 		if (!string.IsNullOrEmpty(color) && !SystemColorMap.TryGetValue(color, out resolved) && char.IsDigit(color[0]))
@@ -104,7 +104,7 @@ internal static class GridHelper
 		return SystemColorMap.ContainsKey(color);
 	}
 
-	internal static Type GetEditorType(Type propertyType, TypeConverter converter)
+	internal static Type GetListType(Type propertyType, TypeConverter converter)
 	{
 		Type result = propertyType;
 		// A StringConverter is used as the editor key in place of the property type.
@@ -115,7 +115,7 @@ internal static class GridHelper
 		return result;
 	}
 
-	internal static string BuildTypeKey(string prefix, Type type)
+	internal static string GetListId(string prefix, Type type)
 	{
 		// Dots become underscores, so System.Drawing.Color with prefix "ed" gives
 		// "ed_System_Drawing_Color".

@@ -4,34 +4,34 @@ namespace Norsarex.WebPropertyGrid.Core
 	using System.Collections.Generic;
 
    /// <summary>
-   /// Represents an ordered collection of property items that can be looked up by property name.
+   /// Represents an ordered collection of property entries that can be looked up by property name.
    /// </summary>
-   internal class PropertyItemCollection : IEnumerable<PropertyItem>
+   internal class PropertyEntryCollection : IEnumerable<PropertyEntry>
    {
       /// <summary>
       /// The list keeps display order and the dictionary gives lookup by name; every add path must
       /// update both so they hold the same items.
       /// </summary>
-      private List<PropertyItem> _properties;
-      private Dictionary<string, PropertyItem> _propertyNames;
+      private List<PropertyEntry> _properties;
+      private Dictionary<string, PropertyEntry> _propertyNames;
 
       /// <summary>
-      /// Initializes a new instance of the PropertyItemCollection class.
+      /// Initializes a new instance of the PropertyEntryCollection class.
       /// </summary>
       /// <remarks>
-      /// The <see cref="PropertyItemCollection"/> class is the default constructor. 
+      /// The <see cref="PropertyEntryCollection"/> class is the default constructor. 
       /// </remarks>
-      internal PropertyItemCollection()
+      internal PropertyEntryCollection()
       {
-         this._properties = new List<PropertyItem>();
-         this._propertyNames = new Dictionary<string, PropertyItem>();
+         this._properties = new List<PropertyEntry>();
+         this._propertyNames = new Dictionary<string, PropertyEntry>();
       }
 
       /// <summary>
-      /// Gets the count of property items.
+      /// Gets the count of property entries.
       /// </summary>
       /// <remarks>
-      /// The <see cref="Count"/> property gets the count of property items.
+      /// The <see cref="Count"/> property gets the count of property entries.
       /// </remarks>
       internal int Count
       {
@@ -42,13 +42,13 @@ namespace Norsarex.WebPropertyGrid.Core
       }
 
       /// <summary>
-      /// Inserts a PropertyItem at the start of the PropertyItemCollection.
+      /// Inserts a PropertyEntry at the start of the PropertyEntryCollection.
       /// </summary>
-      /// <param name="item">PropertyItem to be inserted.</param>
+      /// <param name="item">PropertyEntry to be inserted.</param>
       /// <remarks>
-      /// The <see cref="Insert"/> method inserts a PropertyItem at the start of the PropertyItemCollection.
+      /// The <see cref="Insert"/> method inserts a PropertyEntry at the start of the PropertyEntryCollection.
       /// </remarks>
-      internal void Insert(PropertyItem item)
+      internal void Insert(PropertyEntry item)
       {
          // Dictionary.Add throws on a duplicate property name, but only after the item is already
          // in the list, leaving the two out of step.
@@ -57,38 +57,38 @@ namespace Norsarex.WebPropertyGrid.Core
       } //Insert
 
       /// <summary>
-      /// Adds a PropertyItem into the PropertyItemCollection.
+      /// Adds a PropertyEntry into the PropertyEntryCollection.
       /// </summary>
-      /// <param name="item">PropertyItem to be added.</param>
+      /// <param name="item">PropertyEntry to be added.</param>
       /// <remarks>
-      /// The <see cref="Add(PropertyItem)"/> method adds a PropertyItem into the PropertyItemCollection.
+      /// The <see cref="Add(PropertyEntry)"/> method adds a PropertyEntry into the PropertyEntryCollection.
       /// </remarks>
-      internal void Add(PropertyItem item)
+      internal void Add(PropertyEntry item)
       {
          this._properties.Add(item);
          this._propertyNames.Add(item.PropertyName, item);
       } //Add
 
       /// <summary>
-      /// Adds the PropertyItems of another collection into the PropertyItemCollection.
+      /// Adds the PropertyEntrys of another collection into the PropertyEntryCollection.
       /// </summary>
-      /// <param name="items">PropertyItems to be added.</param>
+      /// <param name="items">PropertyEntrys to be added.</param>
       /// <remarks>
-      /// The <see cref="Add(PropertyItemCollection)"/> method adds PropertyItems into the PropertyItemCollection.
+      /// The <see cref="Add(PropertyEntryCollection)"/> method adds PropertyEntrys into the PropertyEntryCollection.
       /// </remarks>
-      internal void Add(PropertyItemCollection items)
+      internal void Add(PropertyEntryCollection items)
       {
          // Items are appended as one range before the names are added, so a duplicate name throws
          // partway through with the list already extended.
          this._properties.AddRange(items);
-         foreach (PropertyItem item in items)
+         foreach (PropertyEntry item in items)
          {
             this._propertyNames.Add(item.PropertyName, item);
          }
       } //Add
 
       /// <summary>
-      ///     Sorts the property items by display name.
+      ///     Sorts the property entries by display name.
       /// </summary>
       internal void Sort()
       {
@@ -98,12 +98,12 @@ namespace Norsarex.WebPropertyGrid.Core
       }
 
       /// <summary>
-      /// Compares two property items by display name.
+      /// Compares two property entries by display name.
       /// </summary>
-      /// <param name="item1">The first property item.</param>
-      /// <param name="item2">The second property item.</param>
+      /// <param name="item1">The first property entry.</param>
+      /// <param name="item2">The second property entry.</param>
       /// <returns>The result of comparing the display names.</returns>
-      internal static int Sort(PropertyItem item1, PropertyItem item2)
+      internal static int Sort(PropertyEntry item1, PropertyEntry item2)
       {
          // A culture-sensitive comparison of display names; null sorts before any string.
          return string.Compare(item1.DisplayName, item2.DisplayName);
@@ -115,22 +115,22 @@ namespace Norsarex.WebPropertyGrid.Core
       }
 
       /// <summary>
-      /// Returns a typed enumerator for the PropertyItemCollection.
+      /// Returns a typed enumerator for the PropertyEntryCollection.
       /// </summary>
-      /// <returns>A typed enumerator for the PropertyItemCollection.</returns>
-      public IEnumerator<PropertyItem> GetEnumerator()
+      /// <returns>A typed enumerator for the PropertyEntryCollection.</returns>
+      public IEnumerator<PropertyEntry> GetEnumerator()
       {
          return this._properties.GetEnumerator();
       }
 
       /// <summary>
-      /// Gets the property item with the given property name.
+      /// Gets the property entry with the given property name.
       /// </summary>
       /// <param name="name">The property name.</param>
-      /// <returns>The property item, or null if none has that name.</returns>
-      internal PropertyItem GetItem(string name)
+      /// <returns>The property entry, or null if none has that name.</returns>
+      internal PropertyEntry Find(string name)
       {
-         PropertyItem item;
+         PropertyEntry item;
          // A null name throws from the dictionary; an unknown name gives null.
          if (!this._propertyNames.TryGetValue(name, out item))
          {

@@ -4,32 +4,32 @@ namespace Norsarex.WebPropertyGrid.Core
 	using System.ComponentModel;
 	
    /// <summary>
-   /// Represents a property item.
+   /// Represents a property entry.
    /// </summary>
-   internal class PropertyItem : PropertyAttributesEventArgs
+   internal class PropertyEntry : PropertyAttributesEventArgs
    {
       private PropertyDescriptor _propertyDescriptor;
       private object _defaultValue;
       private bool _error;
       private bool _hasChanged;
-      private string _controlType;
-      private string _skin;
-      private bool _readOnly;
-      private bool _visible;
-      private bool _multiLine;
-      private bool _customData;
-      private PropertyItemCollection _childItems;
+      private string _keyValue;
+      private string _value;
+      private bool _isExpanded;
+      private bool _hasChildErrors;
+      private bool _isColorValue;
+      private bool _isImageValue;
+      private PropertyEntryCollection _childItems;
 
       /// <summary>
       /// True only for the descriptor whose name matches this fixed string, used to single out one
       /// property by name.
       /// </summary>
-      internal bool IsTabProperty
+      internal bool IsCategory
       {
          get
          {
             return (this._propertyDescriptor.Name == "OxED8");
-         } //IsTabProperty
+         } //IsCategory
       }
 
       internal bool IsBrowserProperty
@@ -112,140 +112,137 @@ namespace Norsarex.WebPropertyGrid.Core
       }
 
       /// <summary>
-      /// Gets or sets the control type for the property.
+      /// Gets or sets the key of the value, for a list of [key]text items; null when the property has no such list.
       /// </summary>
-      internal string ControlType
+      internal string KeyValue
       {
          get
          {
-            return _controlType;
-         } //ControlType
+            return _keyValue;
+         } //KeyValue
 
          set
          {
-            _controlType = value;
-         } //ControlType
+            _keyValue = value;
+         } //KeyValue
       }
 
       /// <summary>
-      /// Gets or sets the skin for the property.
+      /// Gets or sets the value text shown for the property; empty until the value is loaded.
       /// </summary>
-      internal string Skin
+      internal string Value
       {
          get
          {
-            return _skin;
-         } //Skin
+            return _value;
+         } //Value
 
          set
          {
-            _skin = value;
-         } //Skin
+            _value = value;
+         } //Value
       }
 
       /// <summary>
-      /// Gets or sets the read-only flag of the property item.
+      /// Gets or sets whether the row is expanded.
       /// </summary>
-      internal bool ReadOnly
+      internal bool IsExpanded
       {
          get
          {
-            return _readOnly;
-         } //ReadOnly
+            return _isExpanded;
+         } //IsExpanded
 
          set
          {
-            _readOnly = value;
-         } //ReadOnly
+            _isExpanded = value;
+         } //IsExpanded
       }
 
       /// <summary>
-      /// Gets or sets the visible flag of the property item.
+      /// Gets or sets whether a descendant of the row has an update error.
       /// </summary>
-      internal bool Visible
+      internal bool HasChildErrors
       {
          get
          {
-            return _visible;
-         } //Visible
+            return _hasChildErrors;
+         } //HasChildErrors
 
          set
          {
-            _visible = value;
-         } //Visible
+            _hasChildErrors = value;
+         } //HasChildErrors
       }
 
       /// <summary>
-      /// Gets or sets the multi-line flag of the property item.
+      /// Gets or sets whether the value comes from a list of colours.
       /// </summary>
-      internal bool MultiLine
+      internal bool IsColorValue
       {
          get
          {
-            return _multiLine;
-         } //MultiLine
+            return _isColorValue;
+         } //IsColorValue
 
          set
          {
-            _multiLine = value;
-         } //MultiLine
+            _isColorValue = value;
+         } //IsColorValue
       }
 
       /// <summary>
-      /// Gets whether custom data was used to create this property item.
+      /// Gets or sets whether the value comes from a list of images.
+      /// </summary>
+      internal bool IsImageValue
+      {
+         get
+         {
+            return _isImageValue;
+         } //IsImageValue
+
+         set
+         {
+            _isImageValue = value;
+         } //IsImageValue
+      }
+
+      /// <summary>
+      /// Gets or sets the child property entries for this property entry.
       /// </summary>
       /// <remarks>
-      /// The <see cref="CustomData"/> property gets or sets whether custom data was used to create this property item.
+      /// The <see cref="Children"/> property gets or sets the child property entries for this property entry.
       /// </remarks>
-      internal bool CustomData
-      {
-         get
-         {
-            return _customData;
-         } //CustomData
-
-         set
-         {
-            _customData = value;
-         } //CustomData
-      }
-
-      /// <summary>
-      /// Gets or sets the child property items for this property item.
-      /// </summary>
-      /// <remarks>
-      /// The <see cref="ChildItems"/> property gets or sets the child property items for this property item.
-      /// </remarks>
-      internal PropertyItemCollection ChildItems
+      internal PropertyEntryCollection Children
       {
          get
          {
             return _childItems;
-         } //ChildItems
+         } //Children
 
          set
          {
             _childItems = value;
-         } //ChildItems
+         } //Children
       }
 
       /// <summary>
-      /// Creates an instance of the PropertyItem class.
+      /// Creates an instance of the PropertyEntry class.
       /// </summary>
       /// <param name="property">PropertyDescriptor for this property.</param>
       /// <param name="objectType">Class Type for this property.</param>
       /// <param name="name">Name of the Property</param>
       /// <param name="displayName">Display name of the Property</param>
       /// <remarks>
-      /// The <see cref="PropertyItem"/> class constructor.
+      /// The <see cref="PropertyEntry"/> class constructor.
       /// </remarks>
-      internal PropertyItem(PropertyDescriptor property, Type objectType, string name, string displayName)
+      internal PropertyEntry(PropertyDescriptor property, Type objectType, string name, string displayName)
       {
          this.type = objectType;
          this.name = name;
-         // Display name is passed through WebPropertyBridge.EvalText before it is stored, while
+         // Display name is passed through ValueHelper.GetDisplayName before it is stored, while
          // Description is taken from the descriptor as is.
-         this.DisplayName = WebPropertyBridge.EvalText(displayName);
+         this.DisplayName = ValueHelper.GetDisplayName(displayName);
          // The event-args flags start from the descriptor's metadata so that
          // OverridePropertyAttributes handlers see, and may change, the attribute values.
          this.IsBrowsable = property.IsBrowsable;
@@ -258,16 +255,16 @@ namespace Norsarex.WebPropertyGrid.Core
          this._defaultValue = PropertyDefaultValue(property);
          this._error = false;
          this._hasChanged = false;
-         this._controlType = null;
-         this._skin = "";
-         this._readOnly = false;
-         // Grid state flags such as visibility and read-only start false and are separate from the
-         // descriptor's IsBrowsable and IsReadOnly copies above.
-         this._visible = false;
-         this._multiLine = false;
-         this._customData = false;
+         this._keyValue = null;
+         this._value = "";
+         this._isExpanded = false;
+         // The grid's state flags start false; IsExpanded is separate from the descriptor's
+         // IsReadOnly copy above.
+         this._hasChildErrors = false;
+         this._isColorValue = false;
+         this._isImageValue = false;
          this._childItems = null;
-      } //PropertyItem
+      } //PropertyEntry
 
       private PickerStyle PropertyPickerStyle(PropertyDescriptor property)
       {

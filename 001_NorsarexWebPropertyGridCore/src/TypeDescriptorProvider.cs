@@ -6,7 +6,7 @@ namespace Norsarex.WebPropertyGrid.Core
    /// <summary>
    /// Caches the property descriptors of objects.
    /// </summary>
-   internal class PropertyCache
+   internal class TypeDescriptorProvider
    {
       /// <summary>
       /// Keyed by the object instance itself using its Equals and GetHashCode, so objects that
@@ -14,10 +14,10 @@ namespace Norsarex.WebPropertyGrid.Core
       /// </summary>
       private Dictionary<object, PropertyDescriptorCollection> _properties;
 
-      internal PropertyCache()
+      internal TypeDescriptorProvider()
       {
          this._properties = new Dictionary<object, PropertyDescriptorCollection>();
-      } //PropertyCache
+      } //TypeDescriptorProvider
 
       /// <summary>
       /// Gets the property descriptors of an object, reading them once per object.
@@ -37,5 +37,5 @@ namespace Norsarex.WebPropertyGrid.Core
          }
          return properties;
       } //GetProperties
-   } //PropertyCache
+   } //TypeDescriptorProvider
 }
