@@ -35,4 +35,12 @@ namespace Norsarex.WebPropertyGrid.Mvc
 	public class ImageValueConverter : KeyValueConverter
 	{
 	}
+
+	/// <summary>
+	/// converter for colour values
+	/// </summary>
+	[ComVisible(false)]
+	public class ColorValueConverter : KeyValueConverter
+	{
+	}
 }

@@ -80,7 +80,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		/// <summary>
 		/// Reads the server index db with registry key.
 		/// </summary>
-		private static bool ReadServerIndexDBWithRegistryKey(string prod_reg_key, ushort build_version_id, FieldLookupCallback field_lookup_callback)
+		private static bool ReadServerIndexDBWithRegistryKey(string prod_reg_key, ushort build_version_id, LicenseKeyHash field_lookup_callback)
 		{
 			// Succeeds only when the registry values can be read and the callback turns the first
 			// two strings into a number whose decimal text equals the third.
@@ -111,7 +111,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		/// <summary>
 		/// Checks a "name:version:key" string against the lookup callback.
 		/// </summary>
-		private static bool CheckActualClass(object actual_class, FieldLookupCallback field_lookup_callback)
+		private static bool CheckActualClass(object actual_class, LicenseKeyHash field_lookup_callback)
 		{
 			if ((actual_class == null) || (field_lookup_callback == null))
 				return false;
@@ -290,7 +290,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			string indicator_path,
 			ushort build_version_id,
 			object actual_class,
-			FieldLookupCallback field_lookup_callback)
+			LicenseKeyHash field_lookup_callback)
 		{
 			// Returns false whenever ProViewIndicatorBit is 0. Otherwise it checks the passed
 			// object first and the registry second.

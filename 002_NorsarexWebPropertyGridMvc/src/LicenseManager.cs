@@ -12,19 +12,19 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		internal string GetVersionInfo(bool asHtmlComment)
 		{
 			string licenseState;
-			// The state label depends on Ox2C5.OxB13 first. When it is zero, that label wins even
+			// The state label depends on LookupFieldNames.ProViewIndicatorBit first. When it is zero, that label wins even
 			// if the key is valid.
-			if (Ox2C5.OxB13 == 0)
+			if (LookupFieldNames.ProViewIndicatorBit == 0)
 			{
-				licenseState = Ox2C5.Ox6B4("Fwbmvbujpo");
+				licenseState = LookupFieldNames.ShiftDown("Fwbmvbujpo");
 			}
 			else if (!this.isLicensed)
 			{
-				licenseState = Ox2C5.Ox6B4("Op!Mjdfotf");
+				licenseState = LookupFieldNames.ShiftDown("Op!Mjdfotf");
 			}
 			else
 			{
-				licenseState = Ox2C5.Ox6B4("Mjdfotfe");
+				licenseState = LookupFieldNames.ShiftDown("Mjdfotfe");
 			}
 			string platformVersion = "MVC 4";
 			string bitness = "32";
@@ -351,28 +351,28 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			{
 				return;
 			}
-			string keyPath = Ox2C5.Ox6B4("Tpguxbsf]Dpbmftzt]XfcQspqfsuzHsje/NWD");
+			string keyPath = LookupFieldNames.ShiftDown("Tpguxbsf]Dpbmftzt]XfcQspqfsuzHsje/NWD");
 			LicenseKeyHash hashFunction = new LicenseKeyHash(this.ComputeKeyHashCOffset);
-			this.isLicensed = Ox2C5.OxEA9(keyPath, 1, this.licenseKey, hashFunction);
+			this.isLicensed = LookupFieldNames.DoLookup(keyPath, 1, this.licenseKey, hashFunction);
 			if (!this.isLicensed)
 			{
-				keyPath = Ox2C5.Ox6B4("Tpguxbsf]Dpbmftzt]VJFohjoft/NWD");
+				keyPath = LookupFieldNames.ShiftDown("Tpguxbsf]Dpbmftzt]VJFohjoft/NWD");
 				hashFunction = new LicenseKeyHash(this.ComputeKeyHashBOffset);
-				this.isLicensed = Ox2C5.OxEA9(keyPath, 7, this.licenseKey, hashFunction);
+				this.isLicensed = LookupFieldNames.DoLookup(keyPath, 7, this.licenseKey, hashFunction);
 			}
 			if (!this.isLicensed)
 			{
-				keyPath = Ox2C5.Ox6B4("Tpguxbsf]Dpbmftzt]VJFohjoft/Dpnqmfuf");
+				keyPath = LookupFieldNames.ShiftDown("Tpguxbsf]Dpbmftzt]VJFohjoft/Dpnqmfuf");
 				hashFunction = new LicenseKeyHash(this.ComputeKeyHashA);
-				this.isLicensed = Ox2C5.OxEA9(keyPath, 7, this.licenseKey, hashFunction);
+				this.isLicensed = LookupFieldNames.DoLookup(keyPath, 7, this.licenseKey, hashFunction);
 			}
 			if (this.isLicensed)
 			{
 				return;
 			}
-			keyPath = Ox2C5.Ox6B4("Tpguxbsf]Dpbmftzt]XQHDpnqmfuf");
+			keyPath = LookupFieldNames.ShiftDown("Tpguxbsf]Dpbmftzt]XQHDpnqmfuf");
 			hashFunction = new LicenseKeyHash(this.ComputeKeyHashAOffset);
-			this.isLicensed = Ox2C5.OxEA9(keyPath, 1, this.licenseKey, hashFunction);
+			this.isLicensed = LookupFieldNames.DoLookup(keyPath, 1, this.licenseKey, hashFunction);
 		}
 	}
 }

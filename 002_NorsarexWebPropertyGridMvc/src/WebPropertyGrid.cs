@@ -10,7 +10,7 @@ using System.Web.Mvc;
 namespace Norsarex.WebPropertyGrid.Mvc
 {
 	/// <summary>Displays the properties of an object on a Web page.</summary>
-	internal class WebPropertyGrid : ControlBase
+	internal class WebPropertyGrid : MvcControl
 	{	
 		/// <summary>Occurs right after reflection for a property to override its settings.</summary>
 		public event OverridePropertyAttributesEventHandler OverridePropertyAttributes;
@@ -19,7 +19,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		public event OverrideUpdateErrorEventHandler OverrideUpdateError;
 
 		private NameValueCollection mForm;
-		private VersionInfo mAbout;
+		private LicenseManager mAbout;
 		private object mSelectedObject;
 		private bool mUpdateOccurred;
 		private int mUpdateSuccessCount;
@@ -43,7 +43,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return mAbout.GetAboutInfo(false);
+				return mAbout.GetVersionInfo(false);
 			}
 		}
 
@@ -55,11 +55,11 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return mAbout.GetUserData();
+				return mAbout.GetLicenseKey();
 			}
 			set
 			{
-				mAbout.SetUserData(value);
+				mAbout.SetLicenseKey(value);
 			}
 		}
 
@@ -716,10 +716,10 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			// from ClientID.
 			ID = id;
 			mForm = form;
-			mAbout = new VersionInfo();
+			mAbout = new LicenseManager();
 			mGridEntryAttributes = new GridEntryAttributes();
 			mDropdowns = new Dictionary<Type, EntryDropdown>();
-			mAbout.UpdateId();
+			mAbout.ValidateLicense();
 			InitializeKeys();
 		}
 
@@ -1185,7 +1185,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			// the render function instead. ObjectValues writes only data spans and no markup.
 			if (RenderMode == RenderMode.Complete || RenderMode == RenderMode.ObjectValues || Incapacitated) {
 				builder.Append("\r\n");
-				string AboutInfo = mAbout.GetAboutInfo(true);
+				string AboutInfo = mAbout.GetVersionInfo(true);
 				builder.Append(AboutInfo);
 				builder.Append("\r\n");
 			}
@@ -1260,7 +1260,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			builder.Append("\"");
 			builder.Append(" data-iwpgur=\"");
 			if (RenderMode == RenderMode.Complete) {
-				string EncodedHelpLinkText = Markup.Encode(HelpLinkText);
+				string EncodedHelpLinkText = StringUtilities.HtmlEncode(HelpLinkText);
 				builder.Append(EncodedHelpLinkText);
 			}
 			else if (RenderMode == RenderMode.IncludeScript) {
@@ -1361,7 +1361,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			builder.Append("&nbsp;");
 			if (RenderMode == RenderMode.Complete) {
 				if (!string.IsNullOrEmpty(LoadingText)) {
-					string EncodedLoadingText = Markup.Encode(LoadingText);
+					string EncodedLoadingText = StringUtilities.HtmlEncode(LoadingText);
 					builder.Append(EncodedLoadingText);
 				}
 			}
@@ -1511,7 +1511,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				}
 				builder.Append("\"");
 				if (props.PropertyName != props.DisplayName) {
-					string EncodedName = Markup.Encode(props.PropertyName);
+					string EncodedName = StringUtilities.HtmlEncode(props.PropertyName);
 					builder.Append(" data-iwpgez=\"");
 					builder.Append(EncodedName);
 					builder.Append("\"");
@@ -1528,7 +1528,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 					if (props.IsCategory) {
 						builder.Append(" data-iwpgqj=\"");
 						if (RenderMode == RenderMode.Complete) {
-							string EncodedDescription = Markup.Encode(CategoryDescription);
+							string EncodedDescription = StringUtilities.HtmlEncode(CategoryDescription);
 							builder.Append(EncodedDescription);
 						}
 						else if (RenderMode == RenderMode.IncludeScript) {
@@ -1539,18 +1539,18 @@ namespace Norsarex.WebPropertyGrid.Mvc
 					else {
 						string Description;
 						if (props.IsLicenseEntry) {
-							if (RuntimeHelper.LicenseState == 0) {
-								Description = RuntimeHelper.Filter("Uijt!tpguxbsf!jt!gps!uif!qvsqptf!pg!fwbmvbujpo!pomz-!boe!dboopu!cf!vtfe!jo!qspevdujpo!fowjsponfout/");
+							if (LookupFieldNames.ProViewIndicatorBit == 0) {
+								Description = LookupFieldNames.ShiftDown("Uijt!tpguxbsf!jt!gps!uif!qvsqptf!pg!fwbmvbujpo!pomz-!boe!dboopu!cf!vtfe!jo!qspevdujpo!fowjsponfout/");
 							}
 							else {
-								Description = RuntimeHelper.Filter("Zpvs!tpguxbsf!mjdfotf!jt!opu!bwbjmbcmf/!Qmfbtf!tff!zpvs!sfhjtusbujpo!f.nbjm!gps!npsf!jogpsnbujpo/");
+								Description = LookupFieldNames.ShiftDown("Zpvs!tpguxbsf!mjdfotf!jt!opu!bwbjmbcmf/!Qmfbtf!tff!zpvs!sfhjtusbujpo!f.nbjm!gps!npsf!jogpsnbujpo/");
 							}
 						}
 						else {
 							Description = props.Description;
 						}
 						if (!string.IsNullOrEmpty(Description)) {
-							string EscapedDescription = Markup.Encode(Description);
+							string EscapedDescription = StringUtilities.HtmlEncode(Description);
 							builder.Append(" data-iwpgqj=\"");
 							builder.Append(EscapedDescription);
 							builder.Append("\"");
@@ -1558,7 +1558,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 					}
 					string HelpLink = props.HelpLink;
 					if (!string.IsNullOrEmpty(HelpLink)) {
-						string EscapedHelpLink = Markup.Encode(HelpLink);
+						string EscapedHelpLink = StringUtilities.HtmlEncode(HelpLink);
 						builder.Append(" data-iwpglg=\"");
 						builder.Append(EscapedHelpLink);
 						builder.Append("\"");
@@ -1621,7 +1621,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 					WriteImage(builder, ImageType.Collapsed, "iwpgOV(this);", DisplayCollapsed);
 					WriteImage(builder, ImageType.Expanded, "iwpgKA(this);", DisplayExpanded);
 				}
-				string Display = Markup.Encode(props.DisplayName);
+				string Display = StringUtilities.HtmlEncode(props.DisplayName);
 				builder.Append(Display);
 				builder.Append("</td>"); // <td
 				builder.Append("<td class=\"");
@@ -1694,7 +1694,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 								else if (props.IsImageMode) {
 									builder.Append(" data-iwpgok=\"true\"");
 								}
-								ExtendedValue = Markup.Encode(ExtendedValue);
+								ExtendedValue = StringUtilities.HtmlEncode(ExtendedValue);
 								builder.Append(" data-iwpgmz=\"");
 								builder.Append(ExtendedValue);
 								builder.Append("\"");
@@ -1715,7 +1715,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 					WriteStyle(builder, style);
 				}
 				builder.Append(">"); // <td
-				string DisplayValue = Markup.Encode(props.Value);
+				string DisplayValue = StringUtilities.HtmlEncode(props.Value);
 				if (type_build == typeof(Color) || props.IsColorMode) {
 					style.Clear();
 					string ColorName = DisplayValue;
@@ -1992,7 +1992,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 					}
 					builder.Append(" ");
 					if (RenderMode == RenderMode.Complete) {
-						string Description = Markup.Encode(ErrorDescription);
+						string Description = StringUtilities.HtmlEncode(ErrorDescription);
 						builder.Append(Description);
 					}
 					else if (RenderMode == RenderMode.IncludeScript) {
@@ -2096,7 +2096,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			builder.Append("\"");
 			builder.Append(" style=\"display:none;\"");
 			builder.Append(">");
-			string EncodedScript = Markup.Encode(Script);
+			string EncodedScript = StringUtilities.HtmlEncode(Script);
 			builder.Append(EncodedScript);
 			builder.Append("</span>");
 		}
@@ -2118,7 +2118,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				builder.Append("\"");
 				builder.Append(" style=\"display:none;\"");
 				builder.Append(">");
-				string EncodedValue = Markup.Encode(Value);
+				string EncodedValue = StringUtilities.HtmlEncode(Value);
 				builder.Append(EncodedValue);
 				builder.Append("</span>");
 			}
@@ -2135,7 +2135,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				builder.Append("\"");
 				builder.Append(" style=\"display:none;\"");
 				builder.Append(">");
-				string EncodedForm = Markup.Encode(Form);
+				string EncodedForm = StringUtilities.HtmlEncode(Form);
 				builder.Append(EncodedForm);
 				builder.Append("</span>");
 			}
@@ -2152,7 +2152,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			EntryScripting scripting_select = new EntryScripting(0);
 			SelectorAttributes(scripting_select);
 			string ControlScripting = scripting_select.GetText();
-			ControlScripting = Markup.Encode(ControlScripting);
+			ControlScripting = StringUtilities.HtmlEncode(ControlScripting);
 			builder.Append(ControlScripting);
 			builder.Append("</span>");
 		}
@@ -2196,13 +2196,13 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			string DisplayName;
 			string Value;
-			if (RuntimeHelper.LicenseState == 0) {
-				DisplayName = RuntimeHelper.Filter("Fwbmvbujpo");
-				Value = RuntimeHelper.Filter("Nvtu!opu!cf!vtfe!jo!qspevdujpo/");
+			if (LookupFieldNames.ProViewIndicatorBit == 0) {
+				DisplayName = LookupFieldNames.ShiftDown("Fwbmvbujpo");
+				Value = LookupFieldNames.ShiftDown("Nvtu!opu!cf!vtfe!jo!qspevdujpo/");
 			}
 			else {
-				DisplayName = RuntimeHelper.Filter("Op!Mjdfotf");
-				Value = RuntimeHelper.Filter("Qmfbtf!tff!zpvs!sfhjtusbujpo!f.nbjm/");
+				DisplayName = LookupFieldNames.ShiftDown("Op!Mjdfotf");
+				Value = LookupFieldNames.ShiftDown("Qmfbtf!tff!zpvs!sfhjtusbujpo!f.nbjm/");
 			}
 			PropertyDescriptorCollection descriptors = Visitor.GetProperties(mGridEntryAttributes);
 			PropertyDescriptor pd = descriptors["OxB52"];
@@ -2254,7 +2254,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			PropertyBag PropertyEntries;
 			// LicenseState 0 shows the real properties plus the notice row. Otherwise, without a
 			// license, only the notice row is shown.
-			if (RuntimeHelper.LicenseState == 0) {
+			if (LookupFieldNames.ProViewIndicatorBit == 0) {
 				PropertyEntries = RetrievePropertyEntries(Visitor);
 				AddCategoryRuntimeChecker(PropertyEntries, Visitor);
 			}
@@ -2570,7 +2570,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 
 		private void AssembleSubpropertiesExpanding()
 		{
-			Dictionary<string, object> values = JsonDecoder.Decode(mExpandField.Value);
+			Dictionary<string, object> values = PropertyParser.ParsePropertiesObject(mExpandField.Value);
 			AssembleSubpropertiesExpanding(null, mPropertyEntries, values);
 		}
 
@@ -2614,7 +2614,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 					// grouping or either limit differs from the values before the update.
 					int cached_MaxCount = mMaxPropertyCount;
 					int cached_MaxDepth = mMaxPropertyDepth;
-					Dictionary<string, object> values = JsonDecoder.Decode(mUpdateField.Value);
+					Dictionary<string, object> values = PropertyParser.ParsePropertiesObject(mUpdateField.Value);
 					ApplyValues(mSelectedObject, Grid, values);
 					bool refreshed_categories = AreCategoriesGrouped();
 					int updated_MaxCount = mMaxPropertyCount;

@@ -5,23 +5,23 @@ using System.ComponentModel;
 namespace Norsarex.WebPropertyGrid.Mvc
 {
 	/// <summary>
-	/// ordered list of property descriptors with lookup by property name
+	/// ordered list of property entries with lookup by property name
 	/// </summary>
-	internal class PropertyDescriptorList : IEnumerable<PropertyDescriptor>
+	internal class PropertyBag : IEnumerable<PropertyEntry>
 	{
-		// sorted, stored list of property descriptors
-		private List<PropertyDescriptor> store;
+		// sorted, stored list of property entries
+		private List<PropertyEntry> store;
 
-		// fast, random-access list of key + property descriptors
-		private Dictionary<string, PropertyDescriptor> lookup;
+		// fast, random-access list of key + property entries
+		private Dictionary<string, PropertyEntry> lookup;
 
-		internal PropertyDescriptorList()
+		internal PropertyBag()
 		{
-			this.store = new List<PropertyDescriptor>();
-			this.lookup = new Dictionary<string, PropertyDescriptor>();
+			this.store = new List<PropertyEntry>();
+			this.lookup = new Dictionary<string, PropertyEntry>();
 		}
 
-		/// <summary> readonly access to the total amount of property descriptors </summary>
+		/// <summary> readonly access to the total amount of property entries </summary>
 		internal int Count
 		{
 			get
@@ -35,13 +35,13 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		/// The throw happens after the store has already changed, which leaves the two collections
 		/// out of step.
 		/// </summary>
-		internal void InsertFront(PropertyDescriptor pd)
+		internal void Prepend(PropertyEntry pd)
 		{
 			store.Insert(0, pd);
 			lookup.Add(pd.PropertyName, pd);
 		}
 
-		internal void InsertBack(PropertyDescriptor pd)
+		internal void Add(PropertyEntry pd)
 		{
 			store.Add(pd);
 			lookup.Add(pd.PropertyName, pd);
@@ -51,10 +51,10 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		/// Every name in other must be new here. A clash throws partway through, after the whole
 		/// range has been added to the store.
 		/// </summary>
-		internal void Append(PropertyDescriptorList other)
+		internal void Add(PropertyBag other)
 		{
 			this.store.AddRange(other);
-			foreach (PropertyDescriptor pd in other)
+			foreach (PropertyEntry pd in other)
 			{
 				this.lookup.Add(pd.PropertyName, pd);
 			}
@@ -63,28 +63,28 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		/// <summary>
 		/// sorts the descriptors by display name
 		/// </summary>
-		internal void Sort()
+		internal void SortPropertyEntries()
 		{
 			// List.Sort is not stable, so descriptors with equal display names may change relative
 			// order. The lookup is unaffected.
 			this.store.Sort(Compare);
 		}
 
-		internal static int Compare(PropertyDescriptor left, PropertyDescriptor right)
+		internal static int Compare(PropertyEntry left, PropertyEntry right)
 		{
 			// This comparison is culture-sensitive, so the sort order can differ between server
 			// cultures.
 			return string.Compare(left.DisplayName, right.DisplayName);
 		}
 
-		#region IEnumerable<PropertyDescriptor> Members
+		#region IEnumerable<PropertyEntry> Members
 
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
 		{
 			return this.GetEnumerator();
 		}
 
-		public IEnumerator<PropertyDescriptor> GetEnumerator()
+		public IEnumerator<PropertyEntry> GetEnumerator()
 		{
 			return this.store.GetEnumerator();
 		}
@@ -95,9 +95,9 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		/// Returns null rather than throwing when the name is unknown. A null name makes
 		/// TryGetValue throw.
 		/// </summary>
-		internal PropertyDescriptor FindByName(string name)
+		internal PropertyEntry FindEntry(string name)
 		{
-			PropertyDescriptor pd;
+			PropertyEntry pd;
 			bool found = this.lookup.TryGetValue(name, out pd);
 			if (!found)
 				pd = null;

@@ -5,11 +5,11 @@ namespace Norsarex.WebPropertyGrid.Mvc
 	/// <summary>
 	/// hidden form field that carries a value between requests
 	/// </summary>
-	internal class HiddenField
+	internal class FormField
 	{
 		private string id;
 		private string value;
-		private bool isRaw;
+		private bool passedThrough;
 
 		/// <summary> value of the field </summary>
 		internal string Value
@@ -25,30 +25,30 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		}
 
 		/// <summary> if set, the value is written without encoding </summary>
-		internal bool IsRaw
+		internal bool PassedThrough
 		{
 			get
 			{
-				return this.isRaw;
+				return this.passedThrough;
 			}
 			set
 			{
-				this.isRaw = value;
+				this.passedThrough = value;
 			}
 		}
 
 		/// <summary>
-		/// The id serves as both the name and the id attribute, so LoadPostData finds the field
+		/// The id serves as both the name and the id attribute, so AddForm finds the field
 		/// under the same key it was rendered with.
 		/// </summary>
-		internal HiddenField(string id)
+		internal FormField(string id)
 		{
 			this.id = id;
 			this.value = "";
 		}
 
 		/// <summary> reads the value from the posted form </summary>
-		internal void LoadPostData(NameValueCollection form)
+		internal void AddForm(NameValueCollection form)
 		{
 			// If the field was not posted, the indexer returns null, which replaces the initial
 			// empty string.
@@ -56,29 +56,29 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		}
 
 		/// <summary> writes the hidden input element </summary>
-		internal void Render(HtmlOutput output)
+		internal void AssembleAndClear(EntryBuilder output)
 		{
-			output.Write("<input type=\"hidden\" name=\"");
-			output.Write(this.id);
-			output.Write("\" id=\"");
-			output.Write(this.id);
-			output.Write("\" value=\"");
+			output.Append("<input type=\"hidden\" name=\"");
+			output.Append(this.id);
+			output.Append("\" id=\"");
+			output.Append(this.id);
+			output.Append("\" value=\"");
 			// Raw values are written with the output's encoding turned off, then turned back on.
 			// The caller must make sure the value cannot break out of the quoted attribute.
-			if (this.isRaw)
+			if (this.passedThrough)
 			{
-				output.SetEncoding(false);
-				output.Write(this.value);
-				output.SetEncoding(true);
+				output.SetEscaping(false);
+				output.Append(this.value);
+				output.SetEscaping(true);
 			}
 			else
 			{
 				// Encoded once here. The output's own encoding is assumed not to encode the value
 				// a second time.
 				string encoded = StringUtilities.HtmlEncode(this.value);
-				output.Write(encoded);
+				output.Append(encoded);
 			}
-			output.Write("\" />");
+			output.Append("\" />");
 		}
 	}
 }

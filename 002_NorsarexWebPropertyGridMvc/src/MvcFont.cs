@@ -8,7 +8,7 @@ namespace Norsarex.WebPropertyGrid.Mvc {
 	/// <summary>
 	/// font settings shown in the designer
 	/// </summary>
-	internal class DesignerFont
+	internal class MvcFont
 	{
 		#region private fields
 		private bool bold = false;

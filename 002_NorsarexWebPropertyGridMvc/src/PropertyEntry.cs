@@ -6,7 +6,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 	/// <summary>
 	/// grid description of a single object property
 	/// </summary>
-	internal class PropertyDescriptor : PropertyAttributesEventArgs
+	internal class PropertyEntry : PropertyAttributesEventArgs
 	{
 		#region private fields
 		private System.ComponentModel.PropertyDescriptor base_descriptor;
@@ -24,13 +24,13 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		private bool property_object_is_fixed;
 		private bool is_changed;
 
-		private PropertyDescriptorList sub_descriptors;
+		private PropertyBag sub_descriptors;
 		#endregion private fields
 
 		/// <summary>
 		/// Is this property desciptor for the helpid property
 		/// </summary>
-		internal bool IsHelpIdProperty
+		internal bool IsCategory
 		{
 			get
 			{
@@ -42,7 +42,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		/// <summary>
 		/// Is this property desciptor for the catalog property
 		/// </summary>
-		internal bool IsCatalogProperty
+		internal bool IsLicenseEntry
 		{
 			get
 			{
@@ -52,7 +52,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		/// <summary>
 		/// Accessor to basic descriptor object
 		/// </summary>
-		internal System.ComponentModel.PropertyDescriptor base_descriptor_accessor
+		internal System.ComponentModel.PropertyDescriptor PropertyDescriptor
 		{
 			get
 			{
@@ -62,7 +62,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		/// <summary>
 		/// Accessor to basic preset value for this property
 		/// </summary>
-		internal object preset_value
+		internal object DefaultValue
 		{
 			get
 			{
@@ -76,7 +76,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		/// <summary>
 		/// Accessor to the flag that shows if this property is the current one
 		/// </summary>
-		internal bool IsCurrent
+		internal bool HasError
 		{
 			get
 			{
@@ -90,7 +90,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		/// <summary>
 		/// Accessor to the flag that shows if this property is frozen
 		/// </summary>
-		internal bool IsFrozen
+		internal bool IsErrored
 		{
 			get
 			{
@@ -101,7 +101,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				this.is_frozen = value;
 			}
 		}
-		internal string Choice
+		internal string ExtendedValue
 		{
 			get
 			{
@@ -126,7 +126,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		/// <summary>
 		/// Accessor to the flag that shows if this property has orphan status
 		/// </summary>
-		internal bool is_orphan_accessor
+		internal bool IsExpanded
 		{
 			get
 			{
@@ -137,7 +137,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				this.is_orphan = value;
 			}
 		}
-		internal bool has_property_object_accessor
+		internal bool IsColorMode
 		{
 			get
 			{
@@ -148,7 +148,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				this.has_property_object = value;
 			}
 		}
-		internal bool property_object_is_fixed_accessor
+		internal bool IsImageMode
 		{
 			get
 			{
@@ -159,7 +159,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				this.property_object_is_fixed = value;
 			}
 		}
-		internal bool IsChanged
+		internal bool IsUpdated
 		{
 			get
 			{
@@ -173,7 +173,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		/// <summary>
 		/// Accessor to the subset of property descriptors of the current property
 		/// </summary>
-		internal PropertyDescriptorList sub_descriptors_accessor
+		internal PropertyBag Subproperties
 		{
 			get
 			{
@@ -189,7 +189,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		/// The name must already be packaged by the caller, while the display name is packaged
 		/// here. Passing a packaged display name would package it twice.
 		/// </summary>
-		internal PropertyDescriptor(System.ComponentModel.PropertyDescriptor basic_prop_desc,
+		internal PropertyEntry(System.ComponentModel.PropertyDescriptor basic_prop_desc,
 				   Type at,
 				   string namestring,
 				   string dispname)
@@ -200,7 +200,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			this.name = namestring;
 
 			// display name is packaged always 
-			this.DisplayName = BasicUtilities.PackageString(dispname);
+			this.DisplayName = ConverterTypeCatalog.PackageString(dispname);
 
 			//browsable, readonly copy
 			this.IsBrowsable = basic_prop_desc.IsBrowsable;

@@ -5,7 +5,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
     /// <summary>
     /// Simple class to aggregate CSS style declarations.
     /// </summary>
-    internal class JSStyle
+    internal class EntryGridOptions
     {
         internal const string Auto = "auto";
         internal const string BackgroundColor = "background-color";
@@ -22,9 +22,9 @@ namespace Norsarex.WebPropertyGrid.Mvc
 
         private StringBuilder sb;
 
-        internal JSStyle()
+        internal EntryGridOptions()
         {
-            this.Reset();
+            this.Clear();
         }
 
         /// <summary> add a verbatim inline style declaration </summary>
@@ -33,7 +33,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
         internal void Add(string name, string value)
         {
             // Name and value are appended without escaping. A semicolon or quote in either ends
-            // the declaration early or breaks WriteOutHtml's attribute.
+            // the declaration early or breaks GetText's attribute.
             sb.Append(name);
             sb.Append(":");
             sb.Append(value);
@@ -60,7 +60,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
         /// <summary> add a point style inline declaration</summary>
         /// <param name="name"> name of the inline style </param>
         /// <param name="dim"> custom value for the inline style </param>
-        internal void AddDim(string name, int dim)
+        internal void AddPixels(string name, int dim)
         {
             // The number is formatted with the current culture. For example, 12 gives "12px".
             string value = string.Format("{0}px", dim);
@@ -68,7 +68,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
         }
 
         /// <summary> write out JavaSript style inline declarations </summary>
-        internal string WriteOut()
+        internal string GetDynamicText()
         {
             string value = "";
             if (this.sb.Length > 0)
@@ -77,11 +77,11 @@ namespace Norsarex.WebPropertyGrid.Mvc
         }
 
         /// <summary> write out JavaSript html style inline declaration </summary>
-        internal string WriteOutHtml()
+        internal string GetText()
         {
             string result = "";
 
-            string js_output = this.WriteOut();
+            string js_output = this.GetDynamicText();
             // With no declarations the result is an empty string, so no empty style attribute is
             // emitted. Otherwise it begins with a space so it can follow a tag name directly.
             if (js_output.Length > 0)
@@ -91,7 +91,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
         }
 
         /// <summary> initialize / reset whole instance </summary>
-        internal void Reset()
+        internal void Clear()
         {
             // Replacing the builder drops every earlier declaration. The constructor relies on
             // this to create sb.

@@ -7,7 +7,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 	/// <summary>
 	/// cache of property descriptor collections per component
 	/// </summary>
-	class CachedPropertyDescriptorCollection
+	class PropertyVisitor
 	{
 		#region private fields
 		private Dictionary<object, PropertyDescriptorCollection> cache;
@@ -15,9 +15,9 @@ namespace Norsarex.WebPropertyGrid.Mvc
 
 		#region constructors
 		/// <summary>
-		/// Constructs instance of the CachedPropertyDescriptorCollection
+		/// Constructs instance of the PropertyVisitor
 		/// </summary>
-		internal CachedPropertyDescriptorCollection()
+		internal PropertyVisitor()
 		{
 			// Keys use the component's own Equals and GetHashCode. Two equal components share one
 			// entry, and entries are never removed, so components stay referenced for the life of
@@ -30,7 +30,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		/// <summary>
 		/// Returns the property descriptors of the component, reading them only once
 		/// </summary>
-		internal PropertyDescriptorCollection ReadItem(object component)
+		internal PropertyDescriptorCollection GetProperties(object component)
 		{
 			PropertyDescriptorCollection found;
 			bool exists = cache.TryGetValue(component, out found);
