@@ -72,20 +72,20 @@ namespace Samples.Controllers
 
         protected void CreateWebPropertyGridBuilder(object objectDetails, IFormCollection form, PropertySort propertySort)
         {
-            // Defaults: update mode OnPropertyValidated and the first control ID.
-            CreateWebPropertyGridBuilder(objectDetails, form, propertySort, UpdateMode.OnPropertyValidated, firstControlID);
+            // Defaults: update mode AllProperties and the first control ID.
+            CreateWebPropertyGridBuilder(objectDetails, form, propertySort, UpdateMode.AllProperties, firstControlID);
         }
 
         protected void CreateWebPropertyGridBuilder(object objectDetails, IFormCollection form)
         {
-            CreateWebPropertyGridBuilder(objectDetails, form, PropertySort.CategorizedAlphabetical, UpdateMode.OnPropertyValidated, firstControlID);
+            CreateWebPropertyGridBuilder(objectDetails, form, PropertySort.CategorizedAlphabetical, UpdateMode.AllProperties, firstControlID);
         }
 
         protected void CreateWebPropertyGridBuilder(object objectDetails)
         {
             // No form, so this is the overload used by GET actions to show a freshly created
             // sample.
-            CreateWebPropertyGridBuilder(objectDetails, null, PropertySort.CategorizedAlphabetical, UpdateMode.OnPropertyValidated, firstControlID);
+            CreateWebPropertyGridBuilder(objectDetails, null, PropertySort.CategorizedAlphabetical, UpdateMode.AllProperties, firstControlID);
         }
 
         #endregion

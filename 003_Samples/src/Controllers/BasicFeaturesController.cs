@@ -121,8 +121,8 @@ namespace Samples.Controllers
         public IActionResult PropertySorting(IFormCollection form)
         {
             // Order matters: the two image buttons win over the hidden "PropertySort" field, and
-            // NoSorting remains only when none of the three was posted.
-            PropertySort propertySort = PropertySort.NoSorting;
+            // NoSort remains only when none of the three was posted.
+            PropertySort propertySort = PropertySort.NoSort;
 
             // An image button posts its click position as "name.x" and "name.y", so a value under
             // "ImageButton1.x" means that button was clicked.
@@ -209,9 +209,9 @@ namespace Samples.Controllers
         [HttpPost]
         public IActionResult UpdateModes(string id, IFormCollection form)
         {
-            // id "0" gives None, "2" gives OnPropertyValidated, and any other value, null
-            // included, keeps OnPropertyChanged.
-            UpdateMode updateMode = UpdateMode.OnPropertyChanged;
+            // id "0" gives None, "2" gives AllProperties, and any other value, null
+            // included, keeps ChangedProperties.
+            UpdateMode updateMode = UpdateMode.ChangedProperties;
 
             if (id == "0")
             {
@@ -219,7 +219,7 @@ namespace Samples.Controllers
             }
             else if (id == "2")
             {
-                updateMode = UpdateMode.OnPropertyValidated;
+                updateMode = UpdateMode.AllProperties;
             }
 
             // Unlike the other POST actions, this one always starts from Create, so posted values

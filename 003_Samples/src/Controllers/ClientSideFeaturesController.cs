@@ -88,11 +88,11 @@ namespace Samples.Controllers
             // posted fields.
             MealDetails breakfastMeal = MealDetails.Create1();
 
-            CreateWebPropertyGridBuilder(breakfastMeal, null, PropertySort.Categorized, UpdateMode.OnPropertyValidated, firstControlID);
+            CreateWebPropertyGridBuilder(breakfastMeal, null, PropertySort.Categorized, UpdateMode.AllProperties, firstControlID);
 
             MealDetails dinnerMeal = MealDetails.Create2();
 
-            CreateWebPropertyGridBuilder(dinnerMeal, null, PropertySort.Categorized, UpdateMode.OnPropertyValidated, secondControlID);
+            CreateWebPropertyGridBuilder(dinnerMeal, null, PropertySort.Categorized, UpdateMode.AllProperties, secondControlID);
 
             // No model is passed; the view gets both grids from ViewBag.WebPropertyGrid1 and
             // ViewBag.WebPropertyGrid2.
@@ -106,11 +106,11 @@ namespace Samples.Controllers
             // their values apart.
             MealDetails breakfastMeal = new MealDetails();
 
-            CreateWebPropertyGridBuilder(breakfastMeal, form, PropertySort.Categorized, UpdateMode.OnPropertyValidated, firstControlID);
+            CreateWebPropertyGridBuilder(breakfastMeal, form, PropertySort.Categorized, UpdateMode.AllProperties, firstControlID);
 
             MealDetails dinnerMeal = new MealDetails();
 
-            CreateWebPropertyGridBuilder(dinnerMeal, form, PropertySort.Categorized, UpdateMode.OnPropertyValidated, secondControlID);
+            CreateWebPropertyGridBuilder(dinnerMeal, form, PropertySort.Categorized, UpdateMode.AllProperties, secondControlID);
 
             return View();
         }

@@ -54,7 +54,7 @@ namespace Samples.Models
         /// From email address.
         /// </summary>
         [Category("New Email")]
-        [CustomPicker(PickerStyle.DropDownList)]
+        [CustomPicker(PickerStyle.Exclusive)]
         [Description("Sender address.")]
         [DisplayName("From:")]
         [HelpLink("http://en.wikipedia.org/wiki/Email_address")]
@@ -76,7 +76,7 @@ namespace Samples.Models
         /// To email addresses.
         /// </summary>
         [Category("New Email")]
-        [CustomPicker(PickerStyle.DropDownList)]
+        [CustomPicker(PickerStyle.Exclusive)]
         [Description("Recipient addresses.")]
         [DisplayName("To:")]
         [HelpLink("http://en.wikipedia.org/wiki/Email_address")]
@@ -97,7 +97,7 @@ namespace Samples.Models
         /// Carbon copy email addresses.
         /// </summary>
         [Category("New Email")]
-        [CustomPicker(PickerStyle.DropDownList)]
+        [CustomPicker(PickerStyle.Exclusive)]
         [Description("Carbon copy addresses.")]
         [DisplayName("Cc:")]
         [HelpLink("http://en.wikipedia.org/wiki/Email_address")]
