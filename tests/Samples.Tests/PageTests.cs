@@ -13,6 +13,22 @@ namespace Samples.Tests
             client = factory.CreateClient();
         }
 
+        /// <summary>
+        /// Keeps a page as the site serves it, for the client script's tests in tests/client.
+        /// </summary>
+        private static string Save(string name, string page)
+        {
+            string folder = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(folder, "WebPropertyGrid.sln")))
+            {
+                folder = Path.GetDirectoryName(folder)!;
+            }
+            folder = Path.Combine(folder, "tests", "client", "pages");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, name), page);
+            return page;
+        }
+
         private async Task<string> Get(string url)
         {
             HttpResponseMessage response = await client.GetAsync(url);
@@ -51,6 +67,10 @@ namespace Samples.Tests
         public async Task BoxPagesShowAndApplyTheBox(string url)
         {
             string page = await Get(url);
+            if (url == "/Appearance/StandardAppearance")
+            {
+                Save("StandardAppearance.html", page);
+            }
             Assert.Contains("data-iwpgil=\"true\" id=\"WebPropertyGrid1\"", page);
             Assert.Contains("<div style=\"display:inline-block;background-color:#ffffe0;border-color:#000080;border-style:solid;border-width:1px;font-family:arial;font-size:12pt;color:#000080;padding:10px;\">A box", page);
             Assert.Contains("<a href=\"/BasicFeatures/ContactForm\">", page);
@@ -80,7 +100,7 @@ namespace Samples.Tests
             const string valid = "\"FirstName\":\"Ann\",\"LastName\":\"Lee\",\"Address1\":\"1%20Main%20St\",\"Address2\":\"\",\"City\":\"Springfield\",\"State\":\"IL\",\"PhoneType\":\"Mobile\",\"PhoneNumber\":\"555-555-1234\",\"Email\":\"ann@mail.example\"";
             string saved = await Post("/BasicFeatures/ContactForm", "{" + valid + ",\"ZIP\":\"62701\"}");
             Assert.Contains("Ann Lee<br />1 Main St<br />Springfield, IL 62701<br />Mobile: 555-555-1234<br />ann@mail.example", saved);
-            string rejected = await Post("/BasicFeatures/ContactForm", "{" + valid + ",\"ZIP\":\"627\"}");
+            string rejected = Save("ContactFormRejected.html", await Post("/BasicFeatures/ContactForm", "{" + valid + ",\"ZIP\":\"627\"}"));
             Assert.Contains("1 update errors encountered, save canceled.", rejected);
             Assert.Contains("data-iwpgqj=\"Please use format &quot;12345&quot; or &quot;12345-1234&quot;.\"", rejected);
             Assert.Contains("data-iwpgxx=\"true\" onclick=\"iwpgHQ(this);\">627</td>", rejected);
@@ -112,7 +132,7 @@ namespace Samples.Tests
         [Fact]
         public async Task RenderModesLoadsItsGridFromTheScriptAction()
         {
-            string page = await Get("/BasicFeatures/RenderModes");
+            string page = Save("RenderModes.html", await Get("/BasicFeatures/RenderModes"));
             Assert.Contains("<span id=\"WebPropertyGrid1_iwpgHZ\" style=\"display:none;\">", page);
             Assert.Contains("<script src=\"./WebPropertyGrid1_Script\" type=\"text/javascript\"></script>", page);
             Assert.DoesNotContain("<table class=\"cwpgTable\"", page);
@@ -120,7 +140,7 @@ namespace Samples.Tests
             Assert.Contains("&quot;Text&quot;:&quot;Posted&quot;", await Post("/BasicFeatures/RenderModes", "{\"Text\":\"Posted\"}"));
             HttpResponseMessage script = await client.GetAsync("/BasicFeatures/WebPropertyGrid1_Script");
             Assert.Equal("application/x-javascript", script.Content.Headers.ContentType?.MediaType);
-            string text = await script.Content.ReadAsStringAsync();
+            string text = Save("WebPropertyGrid1_Script.js", await script.Content.ReadAsStringAsync());
             Assert.StartsWith("/*! Copyright (c) 2000-2024 Norsarex, Inc. */", text.TrimStart());
             Assert.EndsWith("WebPropertyGrid1_Render();", text.TrimEnd());
         }
@@ -128,7 +148,7 @@ namespace Samples.Tests
         [Fact]
         public async Task UpdateModesLinksEachModeAndApplies()
         {
-            Assert.Contains("data-iwpgrs=\"false\" data-iwpgjn=\"false\"", await Get("/BasicFeatures/UpdateModes"));
+            Assert.Contains("data-iwpgrs=\"false\" data-iwpgjn=\"false\"", Save("UpdateModes.html", await Get("/BasicFeatures/UpdateModes")));
             string none = await Get("/BasicFeatures/UpdateModes/0");
             Assert.Contains("<a href=\"/BasicFeatures/UpdateModes/0\" style=\"border-color:gray;color:green;", none);
             Assert.Contains("data-iwpgrs=\"false\" data-iwpgjn=\"true\"", none);
@@ -144,7 +164,7 @@ namespace Samples.Tests
             string types = await Post("/ClientSideFeatures/PropertyValidation", "{\"Boolean\":\"true\",\"Date\":\"May%201%2C%202020\",\"Number\":\"7\",\"String\":\"hi\",\"Object\":{\"ColorA\":\"red\",\"ColorB\":\"green\",\"ColorC\":\"blue\"}}");
             Assert.Contains("Boolean = true<br />Date = May 1, 2020<br />Number = 7<br />String = hi<br />Object = {red, green, blue}", types);
 
-            Assert.Contains("data-iwpgok=\"true\"", await Get("/ClientSideFeatures/SelectionChange"));
+            Assert.Contains("data-iwpgok=\"true\"", Save("SelectionChange.html", await Get("/ClientSideFeatures/SelectionChange")));
             string days = "{" + string.Join(",", new[] { "Monday", "Tuesday", "Wednesday", "Thursday", "Friday", "Saturday", "Sunday" }.Select(day => "\"" + day + "\":\"/Images/SelectionChange/Small/" + (day == "Monday" ? "Snow" : "Rain") + ".png\"")) + "}";
             Assert.Contains("Monday = Snow<br />Tuesday = Rain", await Post("/ClientSideFeatures/SelectionChange", days));
 
@@ -162,7 +182,7 @@ namespace Samples.Tests
         [Fact]
         public async Task PropertySettingPostsEachGridSeparately()
         {
-            string page = await Get("/ClientSideFeatures/PropertySetting");
+            string page = Save("PropertySetting.html", await Get("/ClientSideFeatures/PropertySetting"));
             Assert.Contains("Waffle with blueberries", page);
             Assert.Contains("Eggs and toast", page);
             string posted = await Post("/ClientSideFeatures/PropertySetting", "{\"Breakfast\":\"Pancakes\"}", "WebPropertyGrid1",
