@@ -160,7 +160,7 @@ namespace Samples.Tests
         [Fact]
         public async Task ClientSidePagesPrintThePostedValues()
         {
-            Assert.Contains("No data submitted.", await Get("/ClientSideFeatures/PropertyValidation"));
+            Assert.Contains("No data submitted.", Save("PropertyValidation.html", await Get("/ClientSideFeatures/PropertyValidation")));
             string types = await Post("/ClientSideFeatures/PropertyValidation", "{\"Boolean\":\"true\",\"Date\":\"May%201%2C%202020\",\"Number\":\"7\",\"String\":\"hi\",\"Object\":{\"ColorA\":\"red\",\"ColorB\":\"green\",\"ColorC\":\"blue\"}}");
             Assert.Contains("Boolean = true<br />Date = May 1, 2020<br />Number = 7<br />String = hi<br />Object = {red, green, blue}", types);
 
@@ -168,12 +168,12 @@ namespace Samples.Tests
             string days = "{" + string.Join(",", new[] { "Monday", "Tuesday", "Wednesday", "Thursday", "Friday", "Saturday", "Sunday" }.Select(day => "\"" + day + "\":\"/Images/SelectionChange/Small/" + (day == "Monday" ? "Snow" : "Rain") + ".png\"")) + "}";
             Assert.Contains("Monday = Snow<br />Tuesday = Rain", await Post("/ClientSideFeatures/SelectionChange", days));
 
-            Assert.Contains("<input id=\"Button1\" type=\"button\" value=\"Click me\" style=\"background-color:#add8e6;", await Get("/ClientSideFeatures/ClientControlEditor"));
+            Assert.Contains("<input id=\"Button1\" type=\"button\" value=\"Click me\" style=\"background-color:#add8e6;", Save("ClientControlEditor.html", await Get("/ClientSideFeatures/ClientControlEditor")));
             Assert.Contains("value=\"Pressed\" style=\"background-color:#ff0000;", await Post("/ClientSideFeatures/ClientControlEditor", "{\"Text\":\"Pressed\",\"BackColor\":\"#ff0000\"}"));
 
             string email = await Post("/ClientSideFeatures/CustomPicker", "{\"From\":\"anna@mail.example\",\"To\":\"bruno@mail.example%3B%20carla@mail.example\",\"Subject\":\"Hi\",\"Body\":\"Bye\"}");
             Assert.Contains("From: &lt;anna@mail.example&gt;<br />To: &lt;bruno@mail.example&gt;, &lt;carla@mail.example&gt;<br />Subject: Hi<br />", email);
-            string picker = await Get("/ClientSideFeatures/CustomPicker");
+            string picker = Save("CustomPicker.html", await Get("/ClientSideFeatures/CustomPicker"));
             Assert.Contains("data-iwpggd=\"exclusive\"", picker);
             Assert.Contains("<div id=\"RadioButtonPicker\" style=\"display:none;\">", picker);
             Assert.Contains("<input onclick=\"SaveSettingsAndClose('CheckBoxPicker');\" type=\"button\" value=\"OK\" />", picker);

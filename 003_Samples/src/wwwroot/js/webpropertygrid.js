@@ -112,6 +112,11 @@ function iwpgListItems(row) {
 	return items;
 }
 
+/* The item of a row's [key]text list with that key, if any. */
+function iwpgKeyItem(row, key) {
+	return iwpgListItems(row).filter(function (item) { return item.key != null && item.key == key; })[0];
+}
+
 /* The property's path, "Font.Bold": names of its property ancestors, categories left out. */
 function iwpgPath(row) {
 	var names = [];
@@ -121,6 +126,19 @@ function iwpgPath(row) {
 		}
 	}
 	return names.join(".");
+}
+
+/* The page's hook {id}_{name}, when the page defines it. */
+function iwpgHook(grid, name) {
+	var hook = window[grid.id + "_" + name];
+	return typeof hook == "function" ? hook : null;
+}
+
+function iwpgFocus(grid) {
+	var holder = iwpgPart(grid, "iwpgQB");
+	if (holder) {
+		holder.focus({ preventScroll: true });
+	}
 }
 
 function iwpgPostValue(row) {
@@ -213,11 +231,14 @@ function iwpgSelect(row) {
 	}
 	grid.selected = row;
 	row.tr.classList.add(grid.prefix + "Selected");
-	var holder = iwpgPart(grid, "iwpgQB");
-	if (holder && !grid.editor) {
-		holder.focus({ preventScroll: true });
+	if (!grid.editor) {
+		iwpgFocus(grid);
 	}
 	iwpgHelp(grid, row.label, row.nameCell.getAttribute("data-iwpgqj"), row.nameCell.getAttribute("data-iwpglg"));
+	var hook = iwpgHook(grid, "SelectionChange");
+	if (hook) {
+		hook(iwpgPath(row) || row.name, iwpgPostValue(row));
+	}
 }
 
 function iwpgWT(nameCell) {
@@ -227,17 +248,29 @@ function iwpgWT(nameCell) {
 	}
 }
 
-/* Sets a row's value as an edit does: shown, marked changed, posted. */
+/* Sets a row's value as an edit does: checked by the page, shown, marked changed, posted. */
 function iwpgCommit(row, text, key) {
 	var old = iwpgGetText(row.value);
 	var oldKey = row.value.getAttribute("data-iwpgmz");
 	if (text == old && (key == null || key == oldKey)) {
 		return;
 	}
+	var path = iwpgPath(row);
+	var value = key != null ? key : text;
+	var validate = iwpgHook(row.grid, "PropertyValidate");
+	var message = validate ? validate(path, value) : null;
+	if (message) {
+		iwpgHelp(row.grid, row.label, message, null);
+		return;
+	}
 	iwpgShowValue(row, text, key);
 	row.changed = true;
 	row.value.removeAttribute("data-iwpgxx");
 	iwpgMark(row.grid, row);
+	var change = iwpgHook(row.grid, "PropertyChange");
+	if (change) {
+		change(path, value);
+	}
 }
 
 function iwpgCloseEditor(grid, commit) {
@@ -275,14 +308,10 @@ function iwpgEdit(row) {
 	row.value.appendChild(input);
 	grid.editor = { row: row, input: input, original: original };
 	input.addEventListener("keydown", function (event) {
-		if (event.key == "Enter") {
+		if (event.key == "Enter" || event.key == "Escape") {
 			event.preventDefault();
-			iwpgCloseEditor(grid, true);
-			iwpgSelect(row);
-		} else if (event.key == "Escape") {
-			event.preventDefault();
-			iwpgCloseEditor(grid, false);
-			iwpgSelect(row);
+			iwpgCloseEditor(grid, event.key == "Enter");
+			iwpgFocus(grid);
 		}
 		event.stopPropagation();
 	});
@@ -334,7 +363,7 @@ function iwpgPick(grid, index) {
 	iwpgCloseDropdown(grid);
 	var item = list.items[index];
 	iwpgCommit(list.row, item.text, item.key);
-	iwpgSelect(list.row);
+	iwpgFocus(grid);
 }
 
 function iwpgOpenList(row) {
@@ -395,7 +424,7 @@ function iwpgListKey(grid, event) {
 		iwpgPick(grid, list.index);
 	} else if (event.key == "Escape") {
 		iwpgCloseDropdown(grid);
-		iwpgSelect(list.row);
+		iwpgFocus(grid);
 	} else {
 		return false;
 	}
@@ -410,7 +439,12 @@ function iwpgMS(iconCell) {
 		return;
 	}
 	iwpgSelect(row);
-	if (row.value.hasAttribute("data-iwpgfj")) {
+	var picker = iwpgHook(row.grid, "PickerClick");
+	if (row.value.hasAttribute("data-iwpggd")) {
+		if (picker) {
+			picker(iwpgPath(row), iwpgPostValue(row));
+		}
+	} else if (row.value.hasAttribute("data-iwpgfj")) {
 		iwpgOpenList(row);
 	}
 }
@@ -567,7 +601,7 @@ function iwpgLoadSpans(grid) {
 				row.nameCell.setAttribute("data-iwpgqj", node.substring(error + 7));
 				node = node.substring(0, error);
 			}
-			var match = iwpgListItems(row).filter(function (item) { return item.key != null && item.key == node; })[0];
+			var match = iwpgKeyItem(row, node);
 			iwpgShowValue(row, match ? match.text : node, match ? node : null);
 		});
 	}
@@ -586,6 +620,18 @@ function iwpgLoadSpans(grid) {
 			row.expanded = !!(node && node.Expand == "Yes" && row.children.length > 0);
 		});
 	}
+}
+
+/* Defines {id}_SetValue(name, value), which sets a row's value as an edit does. */
+function iwpgDefineSetValue(grid) {
+	window[grid.id + "_SetValue"] = function (name, value) {
+		var row = grid.rows.filter(function (r) { return !r.isCategory && iwpgPath(r) == name; })[0];
+		if (!row) {
+			return;
+		}
+		var match = iwpgKeyItem(row, value);
+		iwpgCommit(row, match ? match.text : value, match ? value : null);
+	};
 }
 
 /* Applies the control properties the server writes as JSON. */
@@ -623,6 +669,7 @@ function iwpgXY(id) {
 	var grid = { id: id, root: root, container: container, prefix: container.getAttribute("data-iwpgva"), selected: null, editor: null, list: null };
 	iwpgGrids[id] = grid;
 	grid.rows = iwpgBuildRows(grid);
+	iwpgDefineSetValue(grid);
 	iwpgLoadSpans(grid);
 	iwpgApplyProperties(grid);
 	iwpgPart(grid, "iwpgLT").style.display = "none";
