@@ -1924,6 +1924,9 @@ namespace Norsarex.WebPropertyGrid.Core
 				}
 			} else {
 				result = CreatePropertyEntries(selectedObject, visited, ref propertyCount, 0, provider, descriptors, null);
+				if (result == null) {
+					result = new PropertyEntryCollection();
+				}
 			}
 			return result;
 		}

@@ -2256,6 +2256,9 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			// license, only the notice row is shown.
 			if (LookupFieldNames.ProViewIndicatorBit == 0) {
 				PropertyEntries = RetrievePropertyEntries(Visitor);
+				if (PropertyEntries == null) {
+					PropertyEntries = new PropertyBag();
+				}
 				AddCategoryRuntimeChecker(PropertyEntries, Visitor);
 			}
 			else if (!mAbout.IsLicensed()) {

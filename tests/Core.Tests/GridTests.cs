@@ -145,8 +145,9 @@ namespace Core.Tests
          Assert.Contains("<div class=\"cwpgControl\" data-iwpgil=\"true\" id=\"G\">SelectedObject is null.</div>", noObject);
          Assert.DoesNotContain("<table", noObject);
          // In evaluation mode the notice row is always there, so an object with no properties
-         // shows only that row.
+         // shows only that row, with its category or, unsorted by category, alone.
          Assert.Equal(new[] { "WebPropertyGrid", "Fwbmvbujpo" }, RowNames(Render(new WebPropertyGridBuilder("G").SelectedObject(new Empty()))));
+         Assert.Equal(new[] { "Fwbmvbujpo" }, RowNames(Render(new WebPropertyGridBuilder("G").PropertySort(PropertySort.Alphabetical).SelectedObject(new Empty()))));
       }
 
       [Fact]
