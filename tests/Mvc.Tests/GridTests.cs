@@ -73,6 +73,9 @@ namespace Mvc.Tests
 
 	public class GridTests
 	{
+		// The notice's texts, as the grid turns its hidden literals into text.
+		private static readonly string Notice = LookupFieldNames.ShiftDown("Fwbmvbujpo");
+		private static readonly string NoticeDescription = LookupFieldNames.ShiftDown("Uijt!tpguxbsf!jt!gps!uif!qvsqptf!pg!fwbmvbujpo!pomz-!boe!dboopu!cf!vtfe!jo!qspevdujpo!fowjsponfout/");
 		private static readonly Regex NameCell = new Regex("<td class=\"cwpgName[^\"]*\"[^>]*>(?:<div[^>]*></div>)*([^<]*)</td>");
 
 		private static string[] RowNames(string html)
@@ -101,18 +104,18 @@ namespace Mvc.Tests
 		public void RendersEachSortOrder()
 		{
 			string noSort = Render(new WebPropertyGridBuilder("G").PropertySort(PropertySort.NoSort).SelectedObject(new Widget()));
-			Assert.Equal(new[] { "Evaluation", "Name", "Count", "Enabled", "Size", "Fruit", "Shade", "Picture", "Color", "Serial", "Dimensions", "Width", "Depth" }, RowNames(noSort));
+			Assert.Equal(new[] { Notice, "Name", "Count", "Enabled", "Size", "Fruit", "Shade", "Picture", "Color", "Serial", "Dimensions", "Width", "Depth" }, RowNames(noSort));
 			string alphabetical = Render(new WebPropertyGridBuilder("G").PropertySort("Alphabetical").SelectedObject(new Widget()));
-			Assert.Equal(new[] { "Evaluation", "Color", "Count", "Dimensions", "Depth", "Width", "Enabled", "Fruit", "Name", "Picture", "Serial", "Shade", "Size" }, RowNames(alphabetical));
+			Assert.Equal(new[] { Notice, "Color", "Count", "Dimensions", "Depth", "Width", "Enabled", "Fruit", "Name", "Picture", "Serial", "Shade", "Size" }, RowNames(alphabetical));
 			string categorized = Render(new WebPropertyGridBuilder("G").PropertySort(PropertySort.Categorized).SelectedObject(new Widget()));
-			Assert.Equal(new[] { "WebPropertyGrid", "Evaluation", "Main", "Name", "Count", "Enabled", "Serial", "Dimensions", "Width", "Depth", "Lists", "Size", "Fruit", "Shade", "Picture", "Color" }, RowNames(categorized));
+			Assert.Equal(new[] { "WebPropertyGrid", Notice, "Main", "Name", "Count", "Enabled", "Serial", "Dimensions", "Width", "Depth", "Lists", "Size", "Fruit", "Shade", "Picture", "Color" }, RowNames(categorized));
 			string sorted = Render(new WebPropertyGridBuilder("G").SelectedObject(new Widget()));
-			Assert.Equal(new[] { "WebPropertyGrid", "Evaluation", "Lists", "Color", "Fruit", "Picture", "Shade", "Size", "Main", "Count", "Dimensions", "Depth", "Width", "Enabled", "Name", "Serial" }, RowNames(sorted));
+			Assert.Equal(new[] { "WebPropertyGrid", Notice, "Lists", "Color", "Fruit", "Picture", "Shade", "Size", "Main", "Count", "Dimensions", "Depth", "Width", "Enabled", "Name", "Serial" }, RowNames(sorted));
 			// Category rows, the notice and collapsed children.
 			Assert.Contains("data-iwpgux=\"true\"", Row(sorted, "Main"));
 			Assert.Contains("data-iwpgns=\"true\"", Row(sorted, "Width"));
 			Assert.Contains("text-indent:48px;", Row(sorted, "Width"));
-			Assert.Contains("data-iwpgqj=\"This software", Row(sorted, "Evaluation"));
+			Assert.Contains("data-iwpgqj=\"" + NoticeDescription + "\"", Row(sorted, Notice));
 		}
 
 		[Fact]
@@ -139,8 +142,9 @@ namespace Mvc.Tests
 			Assert.Contains("<div class=\"cwpgControl\" data-iwpgil=\"true\" id=\"G\">SelectedObject is null.</div>", noObject);
 			Assert.DoesNotContain("<table", noObject);
 			// In evaluation mode the notice row is always there, so an object with no properties
-			// shows only that row.
-			Assert.Equal(new[] { "WebPropertyGrid", "Evaluation" }, RowNames(Render(new WebPropertyGridBuilder("G").SelectedObject(new Empty()))));
+			// shows only that row, with its category or, unsorted by category, alone.
+			Assert.Equal(new[] { "WebPropertyGrid", Notice }, RowNames(Render(new WebPropertyGridBuilder("G").SelectedObject(new Empty()))));
+			Assert.Equal(new[] { Notice }, RowNames(Render(new WebPropertyGridBuilder("G").PropertySort(PropertySort.Alphabetical).SelectedObject(new Empty()))));
 		}
 
 		[Fact]
@@ -273,14 +277,14 @@ namespace Mvc.Tests
 			string noHelp = Render(new WebPropertyGridBuilder("G").HelpRowCount(0).SelectedObject(new Widget()));
 			Assert.DoesNotContain("data-iwpgqj", noHelp);
 			Assert.DoesNotContain("G_iwpgDF", noHelp);
-			Assert.Contains("Version 1.0 - Build 130 (Evaluation)<br />", builder.RenderAbout().ToHtmlString());
+			Assert.Contains("Version 1.0 - Build 130 (" + Notice + ")<br />", builder.RenderAbout().ToHtmlString());
 		}
 
 		[Fact]
 		public void LimitsPropertyCountAndDepth()
 		{
 			string counted = Render(new WebPropertyGridBuilder("G").PropertySort(PropertySort.NoSort).MaxPropertyCount(3).SelectedObject(new Widget()));
-			Assert.Equal(new[] { "Evaluation", "Name", "Count", "Enabled" }, RowNames(counted));
+			Assert.Equal(new[] { Notice, "Name", "Count", "Enabled" }, RowNames(counted));
 			string shallow = Render(new WebPropertyGridBuilder("G").PropertySort(PropertySort.NoSort).MaxPropertyDepth(1).SelectedObject(new Widget()));
 			Assert.DoesNotContain("Width", RowNames(shallow));
 			Assert.Contains("Dimensions", RowNames(shallow));
