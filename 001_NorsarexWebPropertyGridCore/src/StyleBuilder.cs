@@ -79,6 +79,6 @@ namespace Norsarex.WebPropertyGrid.Core
 		internal void Clear()
 		{
 			this._style = new StringBuilder();
-		} //Reset
+		} //Clear
 	} //StyleBuilder
 }
