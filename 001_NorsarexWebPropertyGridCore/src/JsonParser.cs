@@ -80,7 +80,7 @@ namespace Norsarex.WebPropertyGrid.Core
             }
             else if (mode == 4)
             {
-               if (code == '"')
+               if (code == '"' && last != '\\')
                {
                   value = HtmlText.UnixUnescape(text.ToString());
                   foundTerminator = true;
@@ -89,6 +89,12 @@ namespace Norsarex.WebPropertyGrid.Core
                else if (last == '\\' && code == '\\')
                {
                   last = -1;
+                  continue;
+               }
+               else if (code == '"')
+               {
+                  // An escaped quote replaces its backslash.
+                  text[text.Length - 1] = '"';
                }
                else
                {

@@ -90,7 +90,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				}
 				else if (mode == 4)										// look for end of value string
 				{
-					if (code == '"')
+					if (code == '"' && last != '\\')
 					{
 						value = sb.ToString();
 						value = StringUtilities.UnixUnescape(value);
@@ -101,6 +101,11 @@ namespace Norsarex.WebPropertyGrid.Mvc
 					else if (last == '\\' && code == '\\')
 					{
 						last = -1;
+						continue;
+					}
+					else if (code == '"')						// escaped quote replaces its backslash
+					{
+						sb[sb.Length - 1] = '"';
 					}
 					else
 					{

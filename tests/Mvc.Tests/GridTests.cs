@@ -172,6 +172,11 @@ namespace Mvc.Tests
 			Widget untouched = new Widget();
 			new WebPropertyGridBuilder("G", new NameValueCollection { { "G_iwpgZP", "{\"Name\":\"X\"}" }, { "G_iwpgTB", "" }, { "G_iwpgAF", "" } }).SelectedObject(untouched);
 			Assert.Equal("Bob", untouched.Name);
+			// A quote or backslash escaped with a backslash stays in the value.
+			Widget quoted = new Widget();
+			new WebPropertyGridBuilder("G", Form("{\"Name\":\"a \\\"b\\\" c:\\\\\",\"Fruit\":\"a\"}")).SelectedObject(quoted);
+			Assert.Equal("a \"b\" c:\\", quoted.Name);
+			Assert.Equal("a", quoted.Fruit);
 		}
 
 		[Fact]
