@@ -91,6 +91,8 @@ namespace Samples.Tests
             Assert.Contains("style=\"background-color:white;overflow-x:auto;\"", await Get("/DynamicDimensions/DynamicHeight"));
             Assert.Contains("onscroll=\"iwpgWK();\" style=\"background-color:white;\"", await Get("/DynamicDimensions/DynamicWidthAndHeight"));
             Assert.Contains("&quot;Appearance&quot;:{&quot;Expand&quot;:&quot;Yes&quot;}", await Get("/BasicFeatures/CategoryExpanding"));
+            // A box with no border style draws without one.
+            Assert.Equal("<div style=\"display:inline-block;\"></div>", Samples.Extensions.BoxExtensions.BoxDetails_Results(null!, new Samples.Models.BoxDetails { BorderStyle = null! }).Value);
         }
 
         [Fact]

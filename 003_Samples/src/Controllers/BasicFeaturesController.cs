@@ -184,7 +184,7 @@ namespace Samples.Controllers
             // The view here renders script, not HTML, so the content type is set before the view
             // is returned.
             Response.ContentType = "application/x-javascript";
-            Response.Headers[Microsoft.Net.Http.Headers.HeaderNames.Expires] = DateTime.UtcNow.AddMinutes(180.0).ToString("ddd, d MMM yyyy HH':'mm':'ss 'GMT'");
+            Response.Headers[Microsoft.Net.Http.Headers.HeaderNames.Expires] = DateTime.UtcNow.AddMinutes(180.0).ToString("r");
 
             BoxDetails objectBuilder = BoxDetails.Create();
 

@@ -29,9 +29,8 @@ namespace Samples.Extensions
 			{
 				style.AppendFormat("border-color:{0};", WebUtility.HtmlEncode(boxDetails.BorderColor.ToLower()));
 			}
-			// "None" skips border-style, and so does a null value. A null BorderStyle is not
-			// "None", so ToLower would throw.
-			if (boxDetails.BorderStyle != "None")
+			// "None" skips border-style, and so does a null value.
+			if (boxDetails.BorderStyle != null && boxDetails.BorderStyle != "None")
 			{
 				style.AppendFormat("border-style:{0};", WebUtility.HtmlEncode(boxDetails.BorderStyle.ToLower()));
 			}
