@@ -175,7 +175,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("PropertySort", PropertySort.CategorizedAlphabetical);
+				return GetViewState("PropertySort", PropertySort.CategorizedAlphabetical);
 			}
 			set
 			{
@@ -193,7 +193,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("HelpRowCount", 4);
+				return GetViewState("HelpRowCount", 4);
 			}
 			set
 			{
@@ -211,7 +211,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("CategoryDescription", "A property group.");
+				return GetViewState("CategoryDescription", "A property group.");
 			}
 			set
 			{
@@ -229,7 +229,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("ContainerColor", Color.DarkGray);
+				return GetViewState("ContainerColor", Color.DarkGray);
 			}
 			set
 			{
@@ -247,7 +247,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("CategoryBackColor", Color.Empty);
+				return GetViewState("CategoryBackColor", Color.Empty);
 			}
 			set
 			{
@@ -265,7 +265,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("CategoryForeColor", Color.Empty);
+				return GetViewState("CategoryForeColor", Color.Empty);
 			}
 			set
 			{
@@ -283,7 +283,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("SeparatorColor", Color.Empty);
+				return GetViewState("SeparatorColor", Color.Empty);
 			}
 			set
 			{
@@ -301,7 +301,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("HelpBackColor", Color.Empty);
+				return GetViewState("HelpBackColor", Color.Empty);
 			}
 			set
 			{
@@ -319,7 +319,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("HelpForeColor", Color.Empty);
+				return GetViewState("HelpForeColor", Color.Empty);
 			}
 			set
 			{
@@ -337,7 +337,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("ErrorColor", Color.Red);
+				return GetViewState("ErrorColor", Color.Red);
 			}
 			set
 			{
@@ -355,7 +355,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("ErrorDescription", "Property update error(s) occurred.");
+				return GetViewState("ErrorDescription", "Property update error(s) occurred.");
 			}
 			set
 			{
@@ -373,7 +373,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("CollapsedImageUrl", "");
+				return GetViewState("CollapsedImageUrl", "");
 			}
 			set
 			{
@@ -391,7 +391,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("ExpandedImageUrl", "");
+				return GetViewState("ExpandedImageUrl", "");
 			}
 			set
 			{
@@ -409,7 +409,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("DropdownImageUrl", "");
+				return GetViewState("DropdownImageUrl", "");
 			}
 			set
 			{
@@ -427,7 +427,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("PickerImageUrl", "");
+				return GetViewState("PickerImageUrl", "");
 			}
 			set
 			{
@@ -445,7 +445,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("ChangedImageUrl", "");
+				return GetViewState("ChangedImageUrl", "");
 			}
 			set
 			{
@@ -463,7 +463,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("ErrorImageUrl", "");
+				return GetViewState("ErrorImageUrl", "");
 			}
 			set
 			{
@@ -481,7 +481,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("ShowChangedImages", true);
+				return GetViewState("ShowChangedImages", true);
 			}
 			set
 			{
@@ -499,7 +499,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("ShowErrorImages", true);
+				return GetViewState("ShowErrorImages", true);
 			}
 			set
 			{
@@ -517,7 +517,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("ReadOnlyColor", Color.Empty);
+				return GetViewState("ReadOnlyColor", Color.Empty);
 			}
 			set
 			{
@@ -535,7 +535,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("DropdownBackColor", Color.Empty);
+				return GetViewState("DropdownBackColor", Color.Empty);
 			}
 			set
 			{
@@ -553,7 +553,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("DropdownForeColor", Color.Empty);
+				return GetViewState("DropdownForeColor", Color.Empty);
 			}
 			set
 			{
@@ -571,7 +571,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("ShowSystemColors", false);
+				return GetViewState("ShowSystemColors", false);
 			}
 			set
 			{
@@ -589,7 +589,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("RenderMode", RenderMode.Complete);
+				return GetViewState("RenderMode", RenderMode.Complete);
 			}
 			set
 			{
@@ -607,7 +607,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("UpdateMode", UpdateMode.ChangedProperties);
+				return GetViewState("UpdateMode", UpdateMode.ChangedProperties);
 			}
 			set
 			{
@@ -633,8 +633,8 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				// A posted expansion state takes precedence over ExpandCategories. The setter
 				// applies the list only when nothing was posted.
 				if (string.IsNullOrEmpty(mExpandField.Value)) {
-					mExpandField.Value = OverridePropertyValues();
-					AssembleSubpropertiesExpanding();
+					mExpandField.Value = GetExpandState();
+					ApplyExpandState();
 				}
 			}
 		}
@@ -649,7 +649,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("LoadingText", "Loading WebPropertyGrid...");
+				return GetViewState("LoadingText", "Loading WebPropertyGrid...");
 			}
 			set
 			{
@@ -667,7 +667,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("CustomClassPrefix", "cwpg");
+				return GetViewState("CustomClassPrefix", "cwpg");
 			}
 			set
 			{
@@ -685,7 +685,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			get
 			{
-				return Extends("HelpLinkText", "Click for help.");
+				return GetViewState("HelpLinkText", "Click for help.");
 			}
 			set
 			{
@@ -723,7 +723,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			InitializeKeys();
 		}
 
-		private T Extends<T>(string SettingName, T DefaultValue)
+		private T GetViewState<T>(string SettingName, T DefaultValue)
 		{
 			object SettingValue;
 			// A stored null counts as missing and returns the default. A stored value of another
@@ -738,23 +738,23 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			return (T)SettingValue;
 		}
 
-		private bool IsIncapacitated()
+		private bool IsDesignTime()
 		{
-			bool Incapacitated = false;
-			return Incapacitated;
+			bool DesignTime = false;
+			return DesignTime;
 		}
 
 		/// <summary>
-		/// Alphabetical and CategorizedAlphabetical turn on sorting, despite the method name.
+		/// Alphabetical and CategorizedAlphabetical turn on sorting.
 		/// Categorized and CategorizedAlphabetical turn on grouping.
 		/// </summary>
-		private bool AreCategoriesUsed()
+		private bool IsAlphabetical()
 		{
-			bool AreCategoriesUsed = false;
+			bool IsAlphabetical = false;
 			if (PropertySort == PropertySort.Alphabetical || PropertySort == PropertySort.CategorizedAlphabetical) {
-				AreCategoriesUsed = true;
+				IsAlphabetical = true;
 			}
-			return AreCategoriesUsed;
+			return IsAlphabetical;
 		}
 
 		private bool AreCategoriesGrouped()
@@ -788,7 +788,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				PropertyEntry Pe = new PropertyEntry(pd, typeof(object), Category, Category);
 				Categories.Add(Pe);
 			}
-			if (AreCategoriesUsed()) {
+			if (IsAlphabetical()) {
 				Categories.SortPropertyEntries();
 			}
 			return Categories;
@@ -920,7 +920,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			}
 			// Sorting is skipped only for the unsorted categorized mode. Alphabetical and
 			// CategorizedAlphabetical sort at every level.
-			if (AreCategoriesUsed()) {
+			if (IsAlphabetical()) {
 				PropertyEntries.SortPropertyEntries();
 			}
 			// A null result rather than an empty bag means "nothing to show". Callers drop
@@ -944,7 +944,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			scripting.AddObject("Font", FontScripting);
 		}
 
-		private void SelectorAttributes(EntryScripting scripting)
+		private void AddControlAttributes(EntryScripting scripting)
 		{
 			scripting.AddString("AccessKey", AccessKey, null);
 			scripting.AddColor("BackColor", BackColor);
@@ -1002,7 +1002,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				}
 				else {
 					builder.Append("<div class=\"");
-					WriteEntryGridStyle(builder);
+					WriteClassPrefix(builder);
 					builder.Append(ImageName);
 					builder.Append("Image\"");
 				}
@@ -1094,7 +1094,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			builder.SetEscaping(true);
 		}
 
-		private void WriteEntryGridStyle(EntryBuilder builder)
+		private void WriteClassPrefix(EntryBuilder builder)
 		{
 			if (RenderMode == RenderMode.Complete) {
 				builder.Append(CustomClassPrefix);
@@ -1127,14 +1127,14 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		private void AssembleScriptOpener(EntryBuilder builder)
 		{
 			string function_name = string.Format("{0}_Render()", ClientID);
-			string insides_id = string.Format("{0}_iwpgHZ", ClientID);
+			string settings_id = string.Format("{0}_iwpgHZ", ClientID);
 			builder.Append("/*! Copyright (c) 2000-2024 Norsarex, Inc. */");
 			builder.Append("\r\n");
 			builder.Append("function ");
 			builder.Append(function_name);
 			builder.Append("{");
 			builder.Append("var iwpgMU=document.getElementById(\"");
-			builder.Append(insides_id);
+			builder.Append(settings_id);
 			builder.Append("\");");
 			builder.Append("var iwpgNK=iwpgRZ(iwpgMU.innerHTML);");
 			builder.Append("var iwpgVX=JSON.parse(iwpgNK);");
@@ -1180,10 +1180,10 @@ namespace Norsarex.WebPropertyGrid.Mvc
 
 		private void AssembleRenderOpener(EntryBuilder builder)
 		{
-			bool Incapacitated = IsIncapacitated();
+			bool DesignTime = IsDesignTime();
 			// Complete and ObjectValues output starts with the about text. IncludeScript starts
 			// the render function instead. ObjectValues writes only data spans and no markup.
-			if (RenderMode == RenderMode.Complete || RenderMode == RenderMode.ObjectValues || Incapacitated) {
+			if (RenderMode == RenderMode.Complete || RenderMode == RenderMode.ObjectValues || DesignTime) {
 				builder.Append("\r\n");
 				string AboutInfo = mAbout.GetVersionInfo(true);
 				builder.Append(AboutInfo);
@@ -1192,23 +1192,23 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			else if (RenderMode == RenderMode.IncludeScript) {
 				AssembleScriptOpener(builder);
 			}
-			if (RenderMode == RenderMode.Complete || RenderMode == RenderMode.IncludeScript || Incapacitated) {
+			if (RenderMode == RenderMode.Complete || RenderMode == RenderMode.IncludeScript || DesignTime) {
 				builder.Append("<div");
 				builder.Append(" class=\"cwpgReset\"");
 				builder.Append(">");
-				if (!Incapacitated) {
+				if (!DesignTime) {
 					builder.Append("<div class=\"");
-					WriteEntryGridStyle(builder);
+					WriteClassPrefix(builder);
 					builder.Append("Control\" data-iwpgil=\"true\" id=\"");
 					builder.Append(ClientID);
 					builder.Append("\">");
 				}
 			}
 			else if (RenderMode == RenderMode.ObjectValues) {
-				AssembleScripts(builder);
-				AssembleScripted(builder);
-				AssembleScriptedForm(builder);
-				AssembleHelperSelector(builder);
+				AssembleSettings(builder);
+				AssembleValues(builder);
+				AssembleExpandState(builder);
+				AssembleControlProperties(builder);
 			}
 		}
 
@@ -1247,7 +1247,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			}
 			builder.Append("\"");
 			builder.Append(" data-iwpgva=\"");
-			WriteEntryGridStyle(builder);
+			WriteClassPrefix(builder);
 			builder.Append("\"");
 			builder.Append(" data-iwpgke=\"");
 			if (RenderMode == RenderMode.Complete) {
@@ -1287,7 +1287,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			}
 			builder.Append("\"");
 			builder.Append(" class=\"");
-			WriteEntryGridStyle(builder);
+			WriteClassPrefix(builder);
 			builder.Append("Container\" id=\"");
 			builder.Append(Id);
 			builder.Append("\" onscroll=\"iwpgWK();\"");
@@ -1325,7 +1325,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			builder.Append(">");
 			Id = string.Format("{0}_iwpgLT", ClientID);
 			builder.Append("<table class=\"");
-			WriteEntryGridStyle(builder);
+			WriteClassPrefix(builder);
 			builder.Append("Table\" id=\"");
 			builder.Append(Id);
 			builder.Append("\"");
@@ -1356,7 +1356,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			builder.Append(">");
 			builder.Append("<tr>");
 			builder.Append("<td class=\"");
-			WriteEntryGridStyle(builder);
+			WriteClassPrefix(builder);
 			builder.Append("Loading\">");
 			builder.Append("&nbsp;");
 			if (RenderMode == RenderMode.Complete) {
@@ -1374,7 +1374,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			builder.Append("</table>");
 			Id = string.Format("{0}_iwpgVK", ClientID);
 			builder.Append("<table class=\"");
-			WriteEntryGridStyle(builder);
+			WriteClassPrefix(builder);
 			builder.Append("Table\" id=\"");
 			builder.Append(Id);
 			builder.Append("\"");
@@ -1399,40 +1399,40 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			return DefaultText;
 		}
 
-		private void CollectPropertyValues(StringBuilder compressed, CompressedType kind, ref bool inside, ref int count, PropertyEntry parent, PropertyBag properties)
+		private void CompressFlags(StringBuilder compressed, CompressedType kind, ref bool current, ref int count, PropertyEntry parent, PropertyBag properties)
 		{
 			foreach (PropertyEntry Pe in properties) {
 				// The flag is false unless the chosen kind sets it. The parent-collapsed test for
 				// Hides looks only at the immediate parent, not at every ancestor.
-				bool next_inside = false;
+				bool flag = false;
 				switch (kind) {
 					case CompressedType.Hides: {
 						if (parent != null && !parent.IsExpanded) {
-							next_inside = true;
+							flag = true;
 						}
 						break;
 					}
 					case CompressedType.Expands: {
-						next_inside = Pe.IsExpanded;
+						flag = Pe.IsExpanded;
 						break;
 					}
 					case CompressedType.HasErrors: {
-						next_inside = Pe.HasError;
+						flag = Pe.HasError;
 						break;
 					}
 					case CompressedType.Errors: {
-						next_inside = Pe.IsErrored;
+						flag = Pe.IsErrored;
 						break;
 					}
 					case CompressedType.Updates: {
-						next_inside = Pe.IsUpdated;
+						flag = Pe.IsUpdated;
 						break;
 					}
 				}
 				// Run-length encoding of one flag over the tree in display order. Each number is
 				// the length of a run, and runs alternate starting with "false". The flags
 				// false,false,true,true,true,false give "2,3,1".
-				if (next_inside == inside) {
+				if (flag == current) {
 					count = count + 1;
 				}
 				else {
@@ -1440,27 +1440,27 @@ namespace Norsarex.WebPropertyGrid.Mvc
 						compressed.Append(",");
 					}
 					compressed.Append(count);
-					inside = next_inside;
+					current = flag;
 					count = 1;
 				}
 				// Subproperties are visited right after their parent and share the same run state.
 				// The run order therefore matches the row order that AssembleHelperProperties
 				// writes with its own running count.
 				if (Pe.Subproperties != null) {
-					CollectPropertyValues(compressed, kind, ref inside, ref count, Pe, Pe.Subproperties);
+					CompressFlags(compressed, kind, ref current, ref count, Pe, Pe.Subproperties);
 				}
 			}
 		}
 
-		private string CompressPropertyValues(CompressedType kind)
+		private string GetCompressedFlags(CompressedType kind)
 		{
 			StringBuilder compressed = new StringBuilder("");
-			bool inside = false;
+			bool current = false;
 			// The count starts at zero and the flag starts false, so a tree whose first flag is
 			// true begins with "0". An empty or missing tree yields just "0".
 			int count = 0;
 			if (mPropertyEntries != null) {
-				CollectPropertyValues(compressed, kind, ref inside, ref count, null, mPropertyEntries);
+				CompressFlags(compressed, kind, ref current, ref count, null, mPropertyEntries);
 			}
 			if (compressed.Length > 0) {
 				compressed.Append(",");
@@ -1473,7 +1473,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		private void AssembleHelperProperties(EntryBuilder builder, ref int count, int level, PropertyEntry parent, PropertyBag properties)
 		{
 			foreach (PropertyEntry props in properties) {
-				string Vector;
+				string Condition;
 				builder.Append("<tr");
 				if (RenderMode == RenderMode.Complete) {
 					if (parent != null && !parent.IsExpanded) {
@@ -1481,8 +1481,8 @@ namespace Norsarex.WebPropertyGrid.Mvc
 					}
 				}
 				else if (RenderMode == RenderMode.IncludeScript) {
-					Vector = string.Format("iwpgGX[{0}]", count);
-					WriteInsideIf(builder, Vector, false);
+					Condition = string.Format("iwpgGX[{0}]", count);
+					WriteInsideIf(builder, Condition, false);
 					builder.Append(" data-iwpgns=\"true\"");
 					WriteInsideEnd(builder);
 				}
@@ -1502,11 +1502,11 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				}
 				builder.Append(">"); // <tr
 				builder.Append("<td class=\"");
-				WriteEntryGridStyle(builder);
+				WriteClassPrefix(builder);
 				builder.Append("Name"); // <td class=cwpgName
 				if (props.IsCategory) {
 					builder.Append(" ");
-					WriteEntryGridStyle(builder);
+					WriteClassPrefix(builder);
 					builder.Append("Category"); // <td class=cwpgName cwpgCategory
 				}
 				builder.Append("\"");
@@ -1573,8 +1573,8 @@ namespace Norsarex.WebPropertyGrid.Mvc
 					}
 				}
 				else if (RenderMode == RenderMode.IncludeScript) {
-					Vector = string.Format("iwpgBO[{0}]", count);
-					WriteInsideIf(builder, Vector, false);
+					Condition = string.Format("iwpgBO[{0}]", count);
+					WriteInsideIf(builder, Condition, false);
 					builder.Append(" data-iwpgrx=\"true\"");
 					WriteInsideEnd(builder);
 				}
@@ -1596,8 +1596,8 @@ namespace Norsarex.WebPropertyGrid.Mvc
 					}
 				}
 				else if (RenderMode == RenderMode.IncludeScript) {
-					Vector = string.Format("iwpgWW[{0}]", count);
-					string NameColor = GetInsideExpression(Vector, false, false);
+					Condition = string.Format("iwpgWW[{0}]", count);
+					string NameColor = GetInsideExpression(Condition, false, false);
 					style.Add("color", NameColor);
 				}
 				if (style_indent > 0) {
@@ -1613,10 +1613,10 @@ namespace Norsarex.WebPropertyGrid.Mvc
 						DisplayExpanded = props.IsExpanded ? "" : " style=\"display:none;\"";
 					}
 					else if (RenderMode == RenderMode.IncludeScript) {
-						Vector = string.Format("iwpgAY[{0}]", count);
-						DisplayCollapsed = GetInsideExpression(Vector, false, false);
-						Vector = string.Format("iwpgSE[{0}]", count);
-						DisplayExpanded = GetInsideExpression(Vector, false, false);
+						Condition = string.Format("iwpgAY[{0}]", count);
+						DisplayCollapsed = GetInsideExpression(Condition, false, false);
+						Condition = string.Format("iwpgSE[{0}]", count);
+						DisplayExpanded = GetInsideExpression(Condition, false, false);
 					}
 					WriteImage(builder, ImageType.Collapsed, "iwpgOV(this);", DisplayCollapsed);
 					WriteImage(builder, ImageType.Expanded, "iwpgKA(this);", DisplayExpanded);
@@ -1625,11 +1625,11 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				builder.Append(Display);
 				builder.Append("</td>"); // <td
 				builder.Append("<td class=\"");
-				WriteEntryGridStyle(builder);
+				WriteClassPrefix(builder);
 				builder.Append("Value"); // <td class=cwpgValue
 				if (props.IsCategory) {
 					builder.Append(" ");
-					WriteEntryGridStyle(builder);
+					WriteClassPrefix(builder);
 					builder.Append("Category"); // <td class=cwpgValue cwpgCategory
 				}
 				builder.Append("\"");
@@ -1646,16 +1646,16 @@ namespace Norsarex.WebPropertyGrid.Mvc
 					}
 				}
 				else if (RenderMode == RenderMode.IncludeScript) {
-					Vector = string.Format("iwpgFV[{0}]", count);
-					WriteInsideIf(builder, Vector, false);
+					Condition = string.Format("iwpgFV[{0}]", count);
+					WriteInsideIf(builder, Condition, false);
 					builder.Append(" data-iwpgaw=\"true\"");
 					WriteInsideEnd(builder);
-					Vector = string.Format("iwpgPW[{0}]&&!iwpgVX.iwpgKQ", count);
-					WriteInsideIf(builder, Vector, false);
+					Condition = string.Format("iwpgPW[{0}]&&!iwpgVX.iwpgKQ", count);
+					WriteInsideIf(builder, Condition, false);
 					builder.Append(" data-iwpgwc=\"true\"");
 					WriteInsideEnd(builder);
-					Vector = string.Format("iwpgPW[{0}]", count);
-					WriteInsideIf(builder, Vector, false);
+					Condition = string.Format("iwpgPW[{0}]", count);
+					WriteInsideIf(builder, Condition, false);
 					builder.Append(" data-iwpgxx=\"true\"");
 					WriteInsideEnd(builder);
 				}
@@ -1727,7 +1727,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 						style.Add("background-color", html);
 					}
 					builder.Append("<span class=\"");
-					WriteEntryGridStyle(builder);
+					WriteClassPrefix(builder);
 					builder.Append("Color\""); // <span class=cwpgColor
 					WriteStyle(builder, style);
 					builder.Append(">&nbsp;&nbsp;&nbsp;&nbsp;</span><span>&nbsp;</span>");
@@ -1740,7 +1740,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 						Source = "data:image/gif;base64,R0lGODlhAQABAIAAAAAAAAAAACH5BAEBAAAALAAAAAABAAEAAAICRAEAOw==";
 					}
 					builder.Append("<img alt=\"\" class=\"");
-					WriteEntryGridStyle(builder);
+					WriteClassPrefix(builder);
 					builder.Append("Image\" src=\"");
 					builder.Append(Source);
 					builder.Append("\" /><span>&nbsp;</span>");
@@ -1748,18 +1748,18 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				builder.Append(DisplayValue);
 				builder.Append("</td>"); // <td
 				builder.Append("<td class=\"");
-				WriteEntryGridStyle(builder);
+				WriteClassPrefix(builder);
 				builder.Append("Icon"); // <td class=cwpgIcon
 				if (props.IsCategory) {
 					builder.Append(" ");
-					WriteEntryGridStyle(builder);
+					WriteClassPrefix(builder);
 					builder.Append("Category"); // <td class=cwpgIcon cwpgCategory
 				}
 				builder.Append("\" onclick=\"iwpgMS(this);\">");
 				builder.Append("</td>"); // <td
 				builder.Append("</tr>"); // <tr
 				// The row count advances before recursion, matching the order
-				// CollectPropertyValues uses to index the client arrays.
+				// CompressFlags uses to index the client arrays.
 				count = count + 1;
 				if (props.Subproperties != null) {
 					AssembleHelperProperties(builder, ref count, level + 1, props, props.Subproperties);
@@ -1805,7 +1805,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				}
 				string id = string.Format("{0}_iwpgVP", ClientID);
 				builder.Append("<div class=\""); // <div class=cwpgSeparator>
-				WriteEntryGridStyle(builder);
+				WriteClassPrefix(builder);
 				builder.Append("Separator\" id=\"");
 				builder.Append(id);
 				builder.Append("\"");
@@ -1823,7 +1823,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				builder.Append("</div>");
 				id = string.Format("{0}_iwpgDF", ClientID);
 				builder.Append("<div class=\""); // <div class=cwpgHelp>
-				WriteEntryGridStyle(builder);
+				WriteClassPrefix(builder);
 				builder.Append("Help\" data-iwpgfx=\"");
 				if (RenderMode == RenderMode.Complete) {
 					builder.AppendNumber(HelpRowCount);
@@ -1864,7 +1864,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 					if (!AreEnumerablesAssembled) {
 						string DropdownsId = string.Format("{0}_iwpgAX", ClientID);
 						builder.Append("<div class=\"");
-						WriteEntryGridStyle(builder);
+						WriteClassPrefix(builder);
 						builder.Append("Dropdown\" id=\"");
 						builder.Append(DropdownsId);
 						builder.Append("\"");
@@ -2010,7 +2010,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			}
 		}
 
-		private void AssembleScripts(EntryBuilder builder)
+		private void AssembleSettings(EntryBuilder builder)
 		{
 			EntryScripting scripting = new EntryScripting(0);
 			string PostbackValue = mPostbackField.Value;
@@ -2061,19 +2061,19 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			scripting.AddString("iwpgJC", TableBackColor);
 			scripting.AddString("iwpgXI", TableForeColor);
 			scripting.AddString("iwpgZY", LoadingText);
-			string CompressedHides = CompressPropertyValues(CompressedType.Hides);
+			string CompressedHides = GetCompressedFlags(CompressedType.Hides);
 			scripting.AddString("iwpgJT", CompressedHides);
-			string CompressedExpands = CompressPropertyValues(CompressedType.Expands);
+			string CompressedExpands = GetCompressedFlags(CompressedType.Expands);
 			scripting.AddString("iwpgIW", CompressedExpands);
 			// Negative counts become "0" so the client test above treats them like zero.
 			string HelpRows = HelpRowCount < 0 ? "0" : HelpRowCount.ToString();
 			scripting.AddString("iwpgGI", HelpRows);
 			scripting.AddString("iwpgKF", CategoryDescription);
-			string CompressedHasErrors = CompressPropertyValues(CompressedType.HasErrors);
+			string CompressedHasErrors = GetCompressedFlags(CompressedType.HasErrors);
 			scripting.AddString("iwpgBU", CompressedHasErrors);
-			string CompressedErrors = CompressPropertyValues(CompressedType.Errors);
+			string CompressedErrors = GetCompressedFlags(CompressedType.Errors);
 			scripting.AddString("iwpgPO", CompressedErrors);
-			string CompressedUpdates = CompressPropertyValues(CompressedType.Updates);
+			string CompressedUpdates = GetCompressedFlags(CompressedType.Updates);
 			scripting.AddString("iwpgEU", CompressedUpdates);
 			string DropdownBackColorHtml = ColorTranslator.ToHtml(DropdownBackColor);
 			scripting.AddBoolean("iwpgKQ", ShowErrorImages);
@@ -2090,9 +2090,9 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			string HelpForeColorHtml = ColorTranslator.ToHtml(HelpForeColor);
 			scripting.AddString("iwpgOA", HelpForeColorHtml);
 			string Script = scripting.GetText();
-			string PassToken = string.Format("{0}_iwpgHZ", ClientID);
+			string SettingsId = string.Format("{0}_iwpgHZ", ClientID);
 			builder.Append("<span id=\"");
-			builder.Append(PassToken);
+			builder.Append(SettingsId);
 			builder.Append("\"");
 			builder.Append(" style=\"display:none;\"");
 			builder.Append(">");
@@ -2101,7 +2101,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			builder.Append("</span>");
 		}
 
-		private void AssembleScripted(EntryBuilder builder)
+		private void AssembleValues(EntryBuilder builder)
 		{
 			EntryScripting scripting = new EntryScripting(0);
 			if (mPropertyEntries != null) {
@@ -2124,14 +2124,14 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			}
 		}
 
-		private void AssembleScriptedForm(EntryBuilder builder)
+		private void AssembleExpandState(EntryBuilder builder)
 		{
 			string Form = mExpandField.Value;
 			// Expansion data of two characters or fewer is not emitted.
 			if (Form.Length > 2) {
-				string PassToken = string.Format("{0}_iwpgLZ", ClientID);
+				string ExpandStateId = string.Format("{0}_iwpgLZ", ClientID);
 				builder.Append("<span id=\"");
-				builder.Append(PassToken);
+				builder.Append(ExpandStateId);
 				builder.Append("\"");
 				builder.Append(" style=\"display:none;\"");
 				builder.Append(">");
@@ -2141,7 +2141,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			}
 		}
 
-		private void AssembleHelperSelector(EntryBuilder builder)
+		private void AssembleControlProperties(EntryBuilder builder)
 		{
 			string ControlId = string.Format("{0}_iwpgTE", ClientID);
 			builder.Append("<span id=\"");
@@ -2150,22 +2150,22 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			builder.Append(" style=\"display:none;\"");
 			builder.Append(">");
 			EntryScripting scripting_select = new EntryScripting(0);
-			SelectorAttributes(scripting_select);
+			AddControlAttributes(scripting_select);
 			string ControlScripting = scripting_select.GetText();
 			ControlScripting = StringUtilities.HtmlEncode(ControlScripting);
 			builder.Append(ControlScripting);
 			builder.Append("</span>");
 		}
 
-		private void AssembleMarks(EntryBuilder builder)
+		private void AssembleEndControl(EntryBuilder builder)
 		{
-			bool Incapacitated = IsIncapacitated();
+			bool DesignTime = IsDesignTime();
 			// IncludeScript output must stay escaped while the closing markup is still inside the
 			// document.write string.
-			if (RenderMode == RenderMode.IncludeScript && !Incapacitated) {
+			if (RenderMode == RenderMode.IncludeScript && !DesignTime) {
 				builder.SetEscaping(true);
 			}
-			if (RenderMode == RenderMode.Complete || RenderMode == RenderMode.IncludeScript || Incapacitated) {
+			if (RenderMode == RenderMode.Complete || RenderMode == RenderMode.IncludeScript || DesignTime) {
 				builder.Append("</div>"); // <div class=cwpgControl>
 				builder.Append("</div>"); // <div class=cwpgReset>
 				builder.Append("<script type=\"text/javascript\">");
@@ -2182,7 +2182,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				builder.Append("\" type=\"text/javascript\">");
 				builder.Append("</script>");
 			}
-			if (RenderMode == RenderMode.Complete || RenderMode == RenderMode.ObjectValues || Incapacitated) {
+			if (RenderMode == RenderMode.Complete || RenderMode == RenderMode.ObjectValues || DesignTime) {
 				builder.Append("\r\n");
 				builder.Append("<!-- End WebPropertyGrid -->");
 				builder.Append("\r\n");
@@ -2311,10 +2311,10 @@ namespace Norsarex.WebPropertyGrid.Mvc
 						// next comma becomes the display value. With content "[2]Blue,[3]Green"
 						// and value "2", Value becomes "Blue" and ExtendedValue "2". The first
 						// occurrence wins, wherever it appears in the string.
-						string Vector = string.Format("[{0}]", Value);
-						int ContentIndex = EntryContent.IndexOf(Vector);
+						string Key = string.Format("[{0}]", Value);
+						int ContentIndex = EntryContent.IndexOf(Key);
 						if (ContentIndex != -1) {
-							ContentIndex += Vector.Length;
+							ContentIndex += Key.Length;
 							int LastIndex = EntryContent.IndexOf(',', ContentIndex);
 							if (LastIndex == -1) {
 								LastIndex = EntryContent.Length;
@@ -2517,7 +2517,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			return s_escaped;
 		}
 
-		private string OverridePropertyValues()
+		private string GetExpandState()
 		{
 			string Form = "";
 			if (!string.IsNullOrEmpty(mExpandCategories)) {
@@ -2541,7 +2541,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			return Form;
 		}
 
-		private void AssembleSubpropertiesExpanding(PropertyEntry parent, PropertyBag grid, Dictionary<string, object> values)
+		private void ApplyExpandState(PropertyEntry parent, PropertyBag grid, Dictionary<string, object> values)
 		{
 			if (grid != null) {
 				object value;
@@ -2556,7 +2556,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 							PropertyBag Subproperties = entry.Subproperties;
 							Dictionary<string, object> propvalues;
 							propvalues = (Dictionary<string, object>)value;
-							AssembleSubpropertiesExpanding(entry, Subproperties, propvalues);
+							ApplyExpandState(entry, Subproperties, propvalues);
 						}
 					}
 					else if (value is string && Name == "Expand" && (string)value == "Yes") {
@@ -2571,20 +2571,20 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			}
 		}
 
-		private void AssembleSubpropertiesExpanding()
+		private void ApplyExpandState()
 		{
 			Dictionary<string, object> values = PropertyParser.ParsePropertiesObject(mExpandField.Value);
-			AssembleSubpropertiesExpanding(null, mPropertyEntries, values);
+			ApplyExpandState(null, mPropertyEntries, values);
 		}
 
 		private void InitializeKeys()
 		{
-			string Form_Accepted_Key = string.Format("{0}_iwpgZP", ClientID);
-			mUpdateField = new FormField(Form_Accepted_Key);
-			string Form_Supplemental_Key = string.Format("{0}_iwpgTB", ClientID);
-			mExpandField = new FormField(Form_Supplemental_Key);
-			string Form_Target_Key = string.Format("{0}_iwpgAF", ClientID);
-			mPostbackField = new FormField(Form_Target_Key);
+			string UpdateKey = string.Format("{0}_iwpgZP", ClientID);
+			mUpdateField = new FormField(UpdateKey);
+			string ExpandKey = string.Format("{0}_iwpgTB", ClientID);
+			mExpandField = new FormField(ExpandKey);
+			string PostbackKey = string.Format("{0}_iwpgAF", ClientID);
+			mPostbackField = new FormField(PostbackKey);
 		}
 
 		private void Assemble()
@@ -2609,7 +2609,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				// first.
 				if (string.IsNullOrEmpty(mPostbackField.Value)) {
 					SynchronizeValues(mSelectedObject, Grid);
-					mExpandField.Value = OverridePropertyValues();
+					mExpandField.Value = GetExpandState();
 				}
 				else {
 					// Applying values may change this grid's sort or limits, for example when the
@@ -2641,11 +2641,11 @@ namespace Norsarex.WebPropertyGrid.Mvc
 					// second time.
 					mUpdateField.Value = "";
 				}
-				AssembleSubpropertiesExpanding();
+				ApplyExpandState();
 			}
 		}
 
-		private void AssembleScripting(EntryBuilder builder)
+		private void AssembleContents(EntryBuilder builder)
 		{
 			// Escaping starts before any hidden fields are written. The expansion field is
 			// emptied, and the postback value becomes a client expression.
@@ -2671,7 +2671,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 						AssembleHelperImages(builder);
 						AssembleErrorDescription(builder);
 						if (RenderMode == RenderMode.Complete) {
-							AssembleHelperSelector(builder);
+							AssembleControlProperties(builder);
 						}
 					}
 					else {
@@ -2705,8 +2705,8 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			// that the next one expects.
 			EntryBuilder builder = new EntryBuilder(null, null);
 			AssembleRenderOpener(builder);
-			AssembleScripting(builder);
-			AssembleMarks(builder);
+			AssembleContents(builder);
+			AssembleEndControl(builder);
 			string Result = builder.GetResult();
 			return MvcHtmlString.Create(Result);
 		}
