@@ -12,23 +12,23 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		private System.ComponentModel.PropertyDescriptor base_descriptor;
 		private object default_value;
 
-		private bool is_orphan;
+		private bool is_expanded;
 
-		private bool is_current;
-		private bool is_frozen;
+		private bool has_error;
+		private bool is_errored;
 
-		private string choice;
+		private string extended_value;
 		private string value;
 
-		private bool has_property_object;
-		private bool property_object_is_fixed;
-		private bool is_changed;
+		private bool is_color_mode;
+		private bool is_image_mode;
+		private bool is_updated;
 
-		private PropertyBag sub_descriptors;
+		private PropertyBag subproperties;
 		#endregion private fields
 
 		/// <summary>
-		/// Is this property desciptor for the helpid property
+		/// Is this the descriptor of a category row
 		/// </summary>
 		internal bool IsCategory
 		{
@@ -40,7 +40,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			}
 		}
 		/// <summary>
-		/// Is this property desciptor for the catalog property
+		/// Is this the descriptor of the notice row
 		/// </summary>
 		internal bool IsLicenseEntry
 		{
@@ -74,42 +74,42 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			}
 		}
 		/// <summary>
-		/// Accessor to the flag that shows if this property is the current one
+		/// Accessor to the flag that shows if a child of this property has an update error
 		/// </summary>
 		internal bool HasError
 		{
 			get
 			{
-				return this.is_current;
+				return this.has_error;
 			}
 			set
 			{
-				this.is_current = value;
+				this.has_error = value;
 			}
 		}
 		/// <summary>
-		/// Accessor to the flag that shows if this property is frozen
+		/// Accessor to the flag that shows if this property failed to update
 		/// </summary>
 		internal bool IsErrored
 		{
 			get
 			{
-				return this.is_frozen;
+				return this.is_errored;
 			}
 			set
 			{
-				this.is_frozen = value;
+				this.is_errored = value;
 			}
 		}
 		internal string ExtendedValue
 		{
 			get
 			{
-				return this.choice;
+				return this.extended_value;
 			}
 			set
 			{
-				this.choice = value;
+				this.extended_value = value;
 			}
 		}
 		internal string Value
@@ -124,64 +124,64 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			}
 		}
 		/// <summary>
-		/// Accessor to the flag that shows if this property has orphan status
+		/// Accessor to the flag that shows if this property is expanded
 		/// </summary>
 		internal bool IsExpanded
 		{
 			get
 			{
-				return this.is_orphan;
+				return this.is_expanded;
 			}
 			set
 			{
-				this.is_orphan = value;
+				this.is_expanded = value;
 			}
 		}
 		internal bool IsColorMode
 		{
 			get
 			{
-				return this.has_property_object;
+				return this.is_color_mode;
 			}
 			set
 			{
-				this.has_property_object = value;
+				this.is_color_mode = value;
 			}
 		}
 		internal bool IsImageMode
 		{
 			get
 			{
-				return this.property_object_is_fixed;
+				return this.is_image_mode;
 			}
 			set
 			{
-				this.property_object_is_fixed = value;
+				this.is_image_mode = value;
 			}
 		}
 		internal bool IsUpdated
 		{
 			get
 			{
-				return this.is_changed;
+				return this.is_updated;
 			}
 			set
 			{
-				this.is_changed = value;
+				this.is_updated = value;
 			}
 		}
 		/// <summary>
-		/// Accessor to the subset of property descriptors of the current property
+		/// Accessor to the entries of the properties of this property value
 		/// </summary>
 		internal PropertyBag Subproperties
 		{
 			get
 			{
-				return this.sub_descriptors;
+				return this.subproperties;
 			}
 			set
 			{
-				this.sub_descriptors = value;
+				this.subproperties = value;
 			}
 		}
 		#region constructors
@@ -210,37 +210,37 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			this.DesignTimeOnly = basic_prop_desc.DesignTimeOnly;
 
 			//picker style 
-			this.PickerStyle = WorkPickerStyle(basic_prop_desc);
+			this.PickerStyle = GetPickerStyle(basic_prop_desc);
 
 			// description of the property
 			this.Description = basic_prop_desc.Description;
 
 			//link to the helpfile
-			this.HelpLink = WorkHelpLink(basic_prop_desc);
+			this.HelpLink = GetHelpLink(basic_prop_desc);
 
 			//save all the internal meaning fields
 			this.base_descriptor = basic_prop_desc;
 			// Null both when there is no DefaultValueAttribute and when the attribute's value is
 			// null. Callers cannot tell the two cases apart.
-			this.default_value = WorkDefaultValue(basic_prop_desc);
-			this.is_orphan = false;
+			this.default_value = GetDefaultValue(basic_prop_desc);
+			this.is_expanded = false;
 
-			this.is_current = false;
-			this.is_frozen = false;
+			this.has_error = false;
+			this.is_errored = false;
 
-			this.choice = null;
-			// Value starts empty, not null, while Choice starts null. Code that tests for "no
+			this.extended_value = null;
+			// Value starts empty, not null, while ExtendedValue starts null. Code that tests for "no
 			// value" must treat the two differently.
 			this.value = "";
-			this.has_property_object = false;
-			this.property_object_is_fixed = false;
-			this.is_changed = false;
+			this.is_color_mode = false;
+			this.is_image_mode = false;
+			this.is_updated = false;
 			// Stays null until a caller builds child descriptors. Code that reads it must check
 			// for null.
-			this.sub_descriptors = null;
+			this.subproperties = null;
 		}
 
-		private PickerStyle WorkPickerStyle(System.ComponentModel.PropertyDescriptor basic_prop_desc)
+		private PickerStyle GetPickerStyle(System.ComponentModel.PropertyDescriptor basic_prop_desc)
 		{
 			PickerStyle custom_picker_style = PickerStyle.None;
 
@@ -257,7 +257,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			return custom_picker_style;
 		}
 
-		private string WorkHelpLink(System.ComponentModel.PropertyDescriptor basic_prop_desc)
+		private string GetHelpLink(System.ComponentModel.PropertyDescriptor basic_prop_desc)
 		{
 			string help_url = null;
 
@@ -272,7 +272,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			return help_url;
 		}
 
-		private object WorkDefaultValue(System.ComponentModel.PropertyDescriptor basic_prop_desc)
+		private object GetDefaultValue(System.ComponentModel.PropertyDescriptor basic_prop_desc)
 		{
 			object default_value = null;
 
