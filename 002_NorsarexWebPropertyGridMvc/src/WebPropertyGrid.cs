@@ -1104,20 +1104,20 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			}
 		}
 
-		private void WriteStyle(EntryBuilder builder, EntryGridOptions style)
+		private void WriteStyle(EntryBuilder builder, StyleBuilder style)
 		{
 			if (RenderMode == RenderMode.Complete) {
-				string cached_style = style.GetText();
-				builder.Append(cached_style);
+				string StyleAttribute = style.ToStyleAttribute();
+				builder.Append(StyleAttribute);
 			}
 			else if (RenderMode == RenderMode.IncludeScript) {
-				string DynamicOptions = style.GetDynamicText();
-				if (DynamicOptions.Length > 0) {
+				string StyleText = style.ToStyleString();
+				if (StyleText.Length > 0) {
 					builder.Append(" ");
 					builder.Append("style");
 					builder.Append("=\"");
 					builder.SetEscaping(false);
-					builder.Append(DynamicOptions);
+					builder.Append(StyleText);
 					builder.SetEscaping(true);
 					builder.Append("\"");
 				}
@@ -1291,7 +1291,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			builder.Append("Container\" id=\"");
 			builder.Append(Id);
 			builder.Append("\" onscroll=\"iwpgWK();\"");
-			EntryGridOptions style = new EntryGridOptions();
+			StyleBuilder style = new StyleBuilder();
 			string ContainerBackColor = null;
 			if (RenderMode == RenderMode.Complete) {
 				ContainerBackColor = ColorTranslator.ToHtml(BackColor);
@@ -1486,7 +1486,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 					builder.Append(" data-iwpgns=\"true\"");
 					WriteInsideEnd(builder);
 				}
-				EntryGridOptions style = new EntryGridOptions();
+				StyleBuilder style = new StyleBuilder();
 				if (props.IsCategory) {
 					if (RenderMode == RenderMode.Complete) {
 						style.AddColor("background-color", CategoryBackColor);
@@ -1809,7 +1809,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				builder.Append("Separator\" id=\"");
 				builder.Append(id);
 				builder.Append("\"");
-				EntryGridOptions style = new EntryGridOptions();
+				StyleBuilder style = new StyleBuilder();
 				if (RenderMode == RenderMode.Complete) {
 					style.AddColor("background-color", SeparatorColor);
 				}
@@ -1868,7 +1868,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 						builder.Append("Dropdown\" id=\"");
 						builder.Append(DropdownsId);
 						builder.Append("\"");
-						EntryGridOptions style = new EntryGridOptions();
+						StyleBuilder style = new StyleBuilder();
 						if (RenderMode == RenderMode.Complete) {
 							style.AddColor("background-color", DropdownBackColor);
 							style.AddColor("color", DropdownForeColor);
@@ -1970,7 +1970,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				builder.Append(" style=\"display:none;\"");
 				builder.Append(">");
 				builder.Append("<span");
-				EntryGridOptions style = new EntryGridOptions();
+				StyleBuilder style = new StyleBuilder();
 				if (RenderMode == RenderMode.Complete) {
 					style.AddColor("color", ErrorColor);
 				}

@@ -5,7 +5,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
     /// <summary>
     /// Simple class to aggregate CSS style declarations.
     /// </summary>
-    internal class EntryGridOptions
+    internal class StyleBuilder
     {
         internal const string Auto = "auto";
         internal const string BackgroundColor = "background-color";
@@ -22,7 +22,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 
         private StringBuilder sb;
 
-        internal EntryGridOptions()
+        internal StyleBuilder()
         {
             this.Clear();
         }
@@ -33,7 +33,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
         internal void Add(string name, string value)
         {
             // Name and value are appended without escaping. A semicolon or quote in either ends
-            // the declaration early or breaks GetText's attribute.
+            // the declaration early or breaks ToStyleAttribute's attribute.
             sb.Append(name);
             sb.Append(":");
             sb.Append(value);
@@ -67,8 +67,8 @@ namespace Norsarex.WebPropertyGrid.Mvc
             this.Add(name, value);
         }
 
-        /// <summary> write out JavaSript style inline declarations </summary>
-        internal string GetDynamicText()
+        /// <summary> write out the inline style declarations </summary>
+        internal string ToStyleString()
         {
             string value = "";
             if (this.sb.Length > 0)
@@ -76,16 +76,16 @@ namespace Norsarex.WebPropertyGrid.Mvc
             return value;
         }
 
-        /// <summary> write out JavaSript html style inline declaration </summary>
-        internal string GetText()
+        /// <summary> write out the style attribute of the declarations </summary>
+        internal string ToStyleAttribute()
         {
             string result = "";
 
-            string js_output = this.GetDynamicText();
+            string declarations = this.ToStyleString();
             // With no declarations the result is an empty string, so no empty style attribute is
             // emitted. Otherwise it begins with a space so it can follow a tag name directly.
-            if (js_output.Length > 0)
-                result = string.Format(" {0}=\"{1}\"", StyleTag, js_output);
+            if (declarations.Length > 0)
+                result = string.Format(" {0}=\"{1}\"", StyleTag, declarations);
 
             return result;
         }
