@@ -766,7 +766,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			return AreCategoriesGrouped;
 		}
 
-		private PropertyBag GetRootCategories(PropertyVisitor Visitor, PropertyDescriptorCollection properties)
+		private PropertyBag GetRootCategories(TypeDescriptorProvider Provider, PropertyDescriptorCollection properties)
 		{
 			PropertyBag Categories = new PropertyBag();
 			// The dictionary keeps the first-seen order of distinct category names among browsable
@@ -783,7 +783,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			// Every category row reuses the same descriptor from mGridEntryAttributes. Only the
 			// name and display text, both the category string, differ between rows.
 			foreach (string Category in CategoryNames.Keys) {
-				PropertyDescriptorCollection Props = Visitor.GetProperties(mGridEntryAttributes);
+				PropertyDescriptorCollection Props = Provider.GetProperties(mGridEntryAttributes);
 				PropertyDescriptor pd = Props["OxED8"];
 				PropertyEntry Pe = new PropertyEntry(pd, typeof(object), Category, Category);
 				Categories.Add(Pe);
@@ -794,7 +794,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			return Categories;
 		}
 
-		private PropertyBag GetPropertyEntries(object container, Dictionary<object, bool> parents, ref int count, int depth, PropertyVisitor Visitor, PropertyDescriptorCollection properties, string compareCategory)
+		private PropertyBag GetPropertyEntries(object container, Dictionary<object, bool> parents, ref int count, int depth, TypeDescriptorProvider Provider, PropertyDescriptorCollection properties, string compareCategory)
 		{
 			PropertyBag PropertyEntries = new PropertyBag();
 			foreach (PropertyDescriptor pd in properties) {
@@ -852,8 +852,8 @@ namespace Norsarex.WebPropertyGrid.Mvc
 								// The flag is set before recursion and cleared after, so the path
 								// test above sees only ancestors.
 								parents[Child] = true;
-								PropertyDescriptorCollection ChildProperties = Visitor.GetProperties(Child);
-								Pe.Subproperties = GetPropertyEntries(Child, parents, ref count, depth + 1, Visitor, ChildProperties, null);
+								PropertyDescriptorCollection ChildProperties = Provider.GetProperties(Child);
+								Pe.Subproperties = GetPropertyEntries(Child, parents, ref count, depth + 1, Provider, ChildProperties, null);
 								parents[Child] = false;
 							}
 						}
@@ -2192,7 +2192,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			}
 		}
 
-		private void AddCategoryRuntimeChecker(PropertyBag categories, PropertyVisitor Visitor)
+		private void AddCategoryRuntimeChecker(PropertyBag categories, TypeDescriptorProvider Provider)
 		{
 			string DisplayName;
 			string Value;
@@ -2204,7 +2204,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				DisplayName = LookupFieldNames.ShiftDown("Op!Mjdfotf");
 				Value = LookupFieldNames.ShiftDown("Qmfbtf!tff!zpvs!sfhjtusbujpo!f.nbjm/");
 			}
-			PropertyDescriptorCollection descriptors = Visitor.GetProperties(mGridEntryAttributes);
+			PropertyDescriptorCollection descriptors = Provider.GetProperties(mGridEntryAttributes);
 			PropertyDescriptor pd = descriptors["OxB52"];
 			PropertyEntry pe = new PropertyEntry(pd, typeof(object), DisplayName, DisplayName);
 			pe.Value = Value;
@@ -2223,50 +2223,50 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			categories.Prepend(pe);
 		}
 
-		private PropertyBag RetrievePropertyEntries(PropertyVisitor Visitor)
+		private PropertyBag RetrievePropertyEntries(TypeDescriptorProvider Provider)
 		{
 			PropertyBag PropertyEntries;
 			Dictionary<object, bool> parents = new Dictionary<object, bool>();
 			int count = 0;
-			PropertyDescriptorCollection properties = Visitor.GetProperties(mSelectedObject);
+			PropertyDescriptorCollection properties = Provider.GetProperties(mSelectedObject);
 			bool CategoriesGrouped = AreCategoriesGrouped();
 			if (CategoriesGrouped) {
 				PropertyEntries = new PropertyBag();
-				PropertyBag Categories = GetRootCategories(Visitor, properties);
+				PropertyBag Categories = GetRootCategories(Provider, properties);
 				foreach (PropertyEntry Entry in Categories) {
 					// Categories with no visible properties are dropped. The shared count means a
 					// category late in the order can come out empty once MaxPropertyCount is
 					// reached.
-					Entry.Subproperties = GetPropertyEntries(mSelectedObject, parents, ref count, 0, Visitor, properties, Entry.PropertyName);
+					Entry.Subproperties = GetPropertyEntries(mSelectedObject, parents, ref count, 0, Provider, properties, Entry.PropertyName);
 					if (Entry.Subproperties != null) {
 						PropertyEntries.Add(Entry);
 					}
 				}
 			}
 			else {
-				PropertyEntries = GetPropertyEntries(mSelectedObject, parents, ref count, 0, Visitor, properties, null);
+				PropertyEntries = GetPropertyEntries(mSelectedObject, parents, ref count, 0, Provider, properties, null);
 			}
 			return PropertyEntries;
 		}
 
-		private PropertyBag ObtainPropertyEntries(PropertyVisitor Visitor)
+		private PropertyBag ObtainPropertyEntries(TypeDescriptorProvider Provider)
 		{
 			PropertyBag PropertyEntries;
 			// LicenseState 0 shows the real properties plus the notice row. Otherwise, without a
 			// license, only the notice row is shown.
 			if (LookupFieldNames.ProViewIndicatorBit == 0) {
-				PropertyEntries = RetrievePropertyEntries(Visitor);
+				PropertyEntries = RetrievePropertyEntries(Provider);
 				if (PropertyEntries == null) {
 					PropertyEntries = new PropertyBag();
 				}
-				AddCategoryRuntimeChecker(PropertyEntries, Visitor);
+				AddCategoryRuntimeChecker(PropertyEntries, Provider);
 			}
 			else if (!mAbout.IsLicensed()) {
 				PropertyEntries = new PropertyBag();
-				AddCategoryRuntimeChecker(PropertyEntries, Visitor);
+				AddCategoryRuntimeChecker(PropertyEntries, Provider);
 			}
 			else {
-				PropertyEntries = RetrievePropertyEntries(Visitor);
+				PropertyEntries = RetrievePropertyEntries(Provider);
 			}
 			return PropertyEntries;
 		}
@@ -2600,8 +2600,8 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				mPostbackField.AddForm(Form);
 			}
 			if (mSelectedObject != null) {
-				PropertyVisitor Visitor = new PropertyVisitor();
-				mPropertyEntries = ObtainPropertyEntries(Visitor);
+				TypeDescriptorProvider Provider = new TypeDescriptorProvider();
+				mPropertyEntries = ObtainPropertyEntries(Provider);
 				bool CategoriesGrouped = AreCategoriesGrouped();
 				PropertyBag Grid = GetGridEntries(CategoriesGrouped);
 				// An empty postback field means a first load. Current values are read and
@@ -2623,7 +2623,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 					int updated_MaxCount = mMaxPropertyCount;
 					int updated_MaxDepth = mMaxPropertyDepth;
 					if (CategoriesGrouped != refreshed_categories || cached_MaxCount != updated_MaxCount || cached_MaxDepth != updated_MaxDepth) {
-						mPropertyEntries = ObtainPropertyEntries(Visitor);
+						mPropertyEntries = ObtainPropertyEntries(Provider);
 						Grid = GetGridEntries(refreshed_categories);
 					}
 					// Synchronization must run after the update so displayed values come from the

@@ -7,7 +7,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 	/// <summary>
 	/// cache of property descriptor collections per component
 	/// </summary>
-	class PropertyVisitor
+	class TypeDescriptorProvider
 	{
 		#region private fields
 		private Dictionary<object, PropertyDescriptorCollection> cache;
@@ -15,9 +15,9 @@ namespace Norsarex.WebPropertyGrid.Mvc
 
 		#region constructors
 		/// <summary>
-		/// Constructs instance of the PropertyVisitor
+		/// Constructs instance of the TypeDescriptorProvider
 		/// </summary>
-		internal PropertyVisitor()
+		internal TypeDescriptorProvider()
 		{
 			// Keys use the component's own Equals and GetHashCode. Two equal components share one
 			// entry, and entries are never removed, so components stay referenced for the life of
