@@ -38,7 +38,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		}
 
 		/// <summary>
-		/// The id serves as both the name and the id attribute, so AddForm finds the field
+		/// The id serves as both the name and the id attribute, so LoadPostData finds the field
 		/// under the same key it was rendered with.
 		/// </summary>
 		internal FormField(string id)
@@ -48,7 +48,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		}
 
 		/// <summary> reads the value from the posted form </summary>
-		internal void AddForm(NameValueCollection form)
+		internal void LoadPostData(NameValueCollection form)
 		{
 			// If the field was not posted, the indexer returns null, which replaces the initial
 			// empty string.
@@ -56,7 +56,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		}
 
 		/// <summary> writes the hidden input element </summary>
-		internal void AssembleAndClear(EntryBuilder output)
+		internal void Assemble(EntryBuilder output)
 		{
 			output.Append("<input type=\"hidden\" name=\"");
 			output.Append(this.id);

@@ -2595,9 +2595,9 @@ namespace Norsarex.WebPropertyGrid.Mvc
 			if (Form != null) {
 				/* load back existing post data */
 				mUpdateOccurred = true;
-				mUpdateField.AddForm(Form);
-				mExpandField.AddForm(Form);
-				mPostbackField.AddForm(Form);
+				mUpdateField.LoadPostData(Form);
+				mExpandField.LoadPostData(Form);
+				mPostbackField.LoadPostData(Form);
 			}
 			if (mSelectedObject != null) {
 				TypeDescriptorProvider Provider = new TypeDescriptorProvider();
@@ -2660,9 +2660,9 @@ namespace Norsarex.WebPropertyGrid.Mvc
 					// The hidden fields come before the control markup. An empty tree produces
 					// only a plain message.
 					if (mPropertyEntries != null && mPropertyEntries.Count > 0) {
-						mUpdateField.AssembleAndClear(builder);
-						mExpandField.AssembleAndClear(builder);
-						mPostbackField.AssembleAndClear(builder);
+						mUpdateField.Assemble(builder);
+						mExpandField.Assemble(builder);
+						mPostbackField.Assemble(builder);
 						AssembleControl(builder);
 						int count = 0;
 						AssembleHelperProperties(builder, ref count, 0, null, mPropertyEntries);
