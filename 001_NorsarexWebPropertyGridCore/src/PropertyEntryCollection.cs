@@ -70,11 +70,11 @@ namespace Norsarex.WebPropertyGrid.Core
       } //Add
 
       /// <summary>
-      /// Adds the PropertyEntrys of another collection into the PropertyEntryCollection.
+      /// Adds the entries of another collection into the PropertyEntryCollection.
       /// </summary>
-      /// <param name="items">PropertyEntrys to be added.</param>
+      /// <param name="items">Entries to be added.</param>
       /// <remarks>
-      /// The <see cref="Add(PropertyEntryCollection)"/> method adds PropertyEntrys into the PropertyEntryCollection.
+      /// The <see cref="Add(PropertyEntryCollection)"/> method adds the entries into the PropertyEntryCollection.
       /// </remarks>
       internal void Add(PropertyEntryCollection items)
       {

@@ -108,7 +108,7 @@ internal static class ValueHelper
 	{
 		Type result = propertyType;
 		// A StringConverter is used as the editor key in place of the property type.
-		if ((object)converter is StringConverter)
+		if (converter is StringConverter)
 		{
 			result = converter.GetType();
 		}

@@ -112,7 +112,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		{
 			Type result = propertyType;
 			// A StringConverter is used as the editor key in place of the property type.
-			if ((object)converter is StringConverter)
+			if (converter is StringConverter)
 			{
 				result = converter.GetType();
 			}
