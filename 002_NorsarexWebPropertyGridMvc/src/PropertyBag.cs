@@ -35,16 +35,16 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		/// The throw happens after the store has already changed, which leaves the two collections
 		/// out of step.
 		/// </summary>
-		internal void Prepend(PropertyEntry pd)
+		internal void Prepend(PropertyEntry entry)
 		{
-			store.Insert(0, pd);
-			lookup.Add(pd.PropertyName, pd);
+			store.Insert(0, entry);
+			lookup.Add(entry.PropertyName, entry);
 		}
 
-		internal void Add(PropertyEntry pd)
+		internal void Add(PropertyEntry entry)
 		{
-			store.Add(pd);
-			lookup.Add(pd.PropertyName, pd);
+			store.Add(entry);
+			lookup.Add(entry.PropertyName, entry);
 		}
 
 		/// <summary>
@@ -54,18 +54,18 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		internal void Add(PropertyBag other)
 		{
 			this.store.AddRange(other);
-			foreach (PropertyEntry pd in other)
+			foreach (PropertyEntry entry in other)
 			{
-				this.lookup.Add(pd.PropertyName, pd);
+				this.lookup.Add(entry.PropertyName, entry);
 			}
 		}
 
 		/// <summary>
-		/// sorts the descriptors by display name
+		/// sorts the entries by display name
 		/// </summary>
 		internal void SortPropertyEntries()
 		{
-			// List.Sort is not stable, so descriptors with equal display names may change relative
+			// List.Sort is not stable, so entries with equal display names may change relative
 			// order. The lookup is unaffected.
 			this.store.Sort(Compare);
 		}
@@ -97,11 +97,11 @@ namespace Norsarex.WebPropertyGrid.Mvc
 		/// </summary>
 		internal PropertyEntry FindEntry(string name)
 		{
-			PropertyEntry pd;
-			bool found = this.lookup.TryGetValue(name, out pd);
+			PropertyEntry entry;
+			bool found = this.lookup.TryGetValue(name, out entry);
 			if (!found)
-				pd = null;
-			return pd;
+				entry = null;
+			return entry;
 		}
 	}
 }
