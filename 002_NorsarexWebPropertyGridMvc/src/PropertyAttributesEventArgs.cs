@@ -18,7 +18,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
         private string helpLink;
 
         /// <summary>
-        /// PropertyDescriptor always stores this value in packaged form, so a handler that assigns
+        /// PropertyEntry always stores this value in packaged form, so a handler that assigns
         /// it directly skips that packaging.
         /// </summary>
         public string DisplayName { get { return displayName; } set { displayName = value; } }

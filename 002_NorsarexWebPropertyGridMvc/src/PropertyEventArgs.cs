@@ -34,7 +34,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
         /// </summary>
         public string PropertyName
         {
-            // Holds null unless a derived class assigns the protected field, as PropertyDescriptor
+            // Holds null unless a derived class assigns the protected field, as PropertyEntry
             // does with an already packaged name.
             get
             {
