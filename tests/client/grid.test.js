@@ -1,4 +1,4 @@
-// Tests of the grid's client script (003_Samples/src/wwwroot/js/webpropertygrid.js) on pages the
+// Tests of the grid's client script (Samples/wwwroot/js/webpropertygrid.js) on pages the
 // sample site renders: tests/Samples.Tests saves them to pages/ when the README's test command
 // runs it first.
 const { test } = require("node:test");

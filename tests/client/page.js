@@ -4,7 +4,7 @@ const fs = require("node:fs");
 const path = require("node:path");
 const { JSDOM } = require("jsdom");
 
-const script = fs.readFileSync(path.join(__dirname, "../../003_Samples/src/wwwroot/js/webpropertygrid.js"), "utf8");
+const script = fs.readFileSync(path.join(__dirname, "../../Samples/wwwroot/js/webpropertygrid.js"), "utf8");
 
 function load(name, edit) {
 	let html = fs.readFileSync(path.join(__dirname, "pages", name), "utf8");
