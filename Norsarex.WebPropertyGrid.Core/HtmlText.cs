@@ -49,8 +49,7 @@ namespace Norsarex.WebPropertyGrid.Core
          }
          // "&amp;" is replaced last so that text such as "&amp;lt;" decodes to "&lt;" and not
          // further to "<", which makes this the inverse of Encode.
-         string decoded = text.Replace("&gt;", ">").Replace("&lt;", "<").Replace("&quot;", "\"").Replace("&amp;", "&");
-         return decoded;
+         return text.Replace("&gt;", ">").Replace("&lt;", "<").Replace("&quot;", "\"").Replace("&amp;", "&");
       }
 
       /// <summary>

@@ -10,8 +10,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
     {
         public static WebPropertyGridBuilder Norsarex_WebPropertyGrid(this System.Web.Mvc.HtmlHelper helper, string id)
         {
-            var retval = new WebPropertyGridBuilder(id);
-            return retval;
+            return new WebPropertyGridBuilder(id);
         }
 
         /// <summary>
@@ -19,8 +18,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
         /// </summary>
         public static WebPropertyGridBuilder Norsarex_WebPropertyGrid(this System.Web.Mvc.HtmlHelper helper, string id, NameValueCollection form)
         {
-            var retval = new WebPropertyGridBuilder(id, form);
-            return retval;
+            return new WebPropertyGridBuilder(id, form);
         }
 
         /// <summary>
@@ -28,8 +26,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
         /// </summary>
         public static WebPropertyGridBuilder Norsarex_WebPropertyGrid(this System.Web.Mvc.HtmlHelper helper, WebPropertyGridBuilder builder)
         {
-            var ret = builder;
-            return ret;
+            return builder;
         }
 
     }

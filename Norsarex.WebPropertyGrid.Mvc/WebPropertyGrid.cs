@@ -740,8 +740,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 
 		private bool IsDesignTime()
 		{
-			bool DesignTime = false;
-			return DesignTime;
+			return false;
 		}
 
 		/// <summary>
@@ -1056,8 +1055,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				sb.Append(")");
 			}
 			sb.Append("+\"");
-			string Expression = sb.ToString();
-			return Expression;
+			return sb.ToString();
 		}
 
 		private void WriteInside(EntryBuilder builder, string expression, bool encode, bool fromObject)
@@ -1466,8 +1464,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				compressed.Append(",");
 			}
 			compressed.Append(count);
-			string CompressedString = compressed.ToString();
-			return CompressedString;
+			return compressed.ToString();
 		}
 
 		private void AssembleHelperProperties(EntryBuilder builder, ref int count, int level, PropertyEntry parent, PropertyBag properties)
@@ -2513,8 +2510,7 @@ namespace Norsarex.WebPropertyGrid.Mvc
 				}
 				sb.Append(c);
 			}
-			string s_escaped = sb.ToString();
-			return s_escaped;
+			return sb.ToString();
 		}
 
 		private string GetExpandState()
